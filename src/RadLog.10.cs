@@ -86,7 +86,7 @@ namespace RadLogProfessional
 
             try
             {
-                var sftp = new SftpClient(EncryptDecrypt(this.d(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.c(), 628974474), EncryptDecrypt(this.a(), 829734296));
+                var sftp = new SftpClient(EncryptDecrypt(this.SharedDataHost(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.SharedDataUser(), 628974474), EncryptDecrypt(this.SharedDataPassword(), 829734296));
                 sftp.Connect();
 
                 ftpDeleteDirectorySSH_nonew(sftp, textBox2.Text, true);
@@ -161,7 +161,7 @@ namespace RadLogProfessional
 
             try
             {
-                var sftp = new SftpClient(EncryptDecrypt(this.d(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.c(), 628974474), EncryptDecrypt(this.a(), 829734296));
+                var sftp = new SftpClient(EncryptDecrypt(this.SharedDataHost(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.SharedDataUser(), 628974474), EncryptDecrypt(this.SharedDataPassword(), 829734296));
 
                 sftp.Connect();
 
@@ -217,7 +217,7 @@ namespace RadLogProfessional
             try
             {
                 SendMessage("Deleting datapoint from shared data...");
-                var sftp = new SftpClient(EncryptDecrypt(this.d(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.c(), 628974474), EncryptDecrypt(this.a(), 829734296));
+                var sftp = new SftpClient(EncryptDecrypt(this.SharedDataHost(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.SharedDataUser(), 628974474), EncryptDecrypt(this.SharedDataPassword(), 829734296));
 
                 sftp.Connect();
 
@@ -309,7 +309,7 @@ namespace RadLogProfessional
             {
                 SendMessage("Moving local log datapoint to shared data...");
 
-                var sftp = new SftpClient(EncryptDecrypt(this.d(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.c(), 628974474), EncryptDecrypt(this.a(), 829734296));
+                var sftp = new SftpClient(EncryptDecrypt(this.SharedDataHost(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.SharedDataUser(), 628974474), EncryptDecrypt(this.SharedDataPassword(), 829734296));
 
                 sftp.Connect();
 

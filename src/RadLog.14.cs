@@ -20,11 +20,9 @@ namespace RadLogProfessional
 {
     public partial class RadLog : Form
     {
-		private delegate void AddToChartCallback(DateTime datetime, float number);
 		private delegate void ExtinguishLEDCallback();
 		private delegate void LightLEDCallback();
 		private delegate void SetTextLastReadingCallback(float cpm);
-		private delegate void SetTextLastSubmissionCallback(float cpm);
         private void comboBox10_SelectedIndexChanged(object sender, EventArgs e)
         {
             Settings.Default["pttcomport"] = (object)this.comboBox10.SelectedItem.ToString();
@@ -35,10 +33,6 @@ namespace RadLogProfessional
             // Rebuilds the list so that newly attached ports appear.
             this.comboBox10.Items.Clear();
             this.comboBox10.Items.AddRange((object[])SerialPort.GetPortNames());
-        }
-        private void button46_Click(object sender, EventArgs e)
-        {
-            new Registration().Show();
         }
         private void radioButton1_CheckedChanged_1(object sender, EventArgs e)
         {

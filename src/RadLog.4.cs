@@ -51,7 +51,7 @@ namespace RadLogProfessional
 					return;
 				}
 
-				SftpClient sftp_client = new SftpClient(EncryptDecrypt(d(), 213893473), SFTP_port_shareddata, EncryptDecrypt(c(), 628974474), EncryptDecrypt(a(), 829734296));
+				SftpClient sftp_client = new SftpClient(EncryptDecrypt(SharedDataHost(), 213893473), SFTP_port_shareddata, EncryptDecrypt(SharedDataUser(), 628974474), EncryptDecrypt(SharedDataPassword(), 829734296));
 				sftp_client.Connect();
 
 				CreateUserOnShared(sftp_client, textBox2.Text);
