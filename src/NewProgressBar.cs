@@ -15,7 +15,7 @@ namespace RadLogProfessional
         {
             Rectangle rec = ClientRectangle;
             e.Graphics.FillRectangle(SystemBrushes.Control, rec);
-            ProgressBarRenderer.DrawHorizontalBar(e.Graphics, rec);
+            ControlPaint.DrawBorder3D(e.Graphics, rec, Border3DStyle.SunkenOuter);
             rec.Inflate(-2, -2);
             if (Maximum > Minimum)
             {
