@@ -7,11 +7,11 @@ need=()
 for p in mono-devel ca-certificates-mono xvfb xauth; do
     dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
-if [ ${#need[@]} -gt 0 ]; then
+if [ -z "$SKIP_SETUP" ] && [ ${#need[@]} -gt 0 ]; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
-for s in stubs/*/setup.sh; do bash "$s"; done
+[ -n "$SKIP_SETUP" ] || for s in stubs/*/setup.sh; do bash "$s"; done
 dotnet build tests/RadLog.Tests -v q -nologo
 export HOME_BEFORE="$HOME" DOTNET_CLI_HOME="$HOME" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 export HOME="$(mktemp -d)" MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/serial/libptyioctl.so"
