@@ -3415,6 +3415,7 @@ namespace RadLogProfessional
             radioButton2.Text = "QRSS mode";
             radioButton2.UseVisualStyleBackColor = true;
             radioButton2.CheckedChanged += new EventHandler(radioButton2_CheckedChanged);
+            radioButton2.CheckedChanged += new EventHandler(checkBox29_CheckedChanged);
             // 
             // radioButton1
             // 
