@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace RadLog.Tests
+{
+    // The audio counter (kit type 4) and the radio beacon, on the stand-in sound device
+    // (WINMM_INPUT_WAV is played into the input, WINMM_OUTPUT_WAV receives what is played).
+    public class AudioTests
+    {
+        const int Rate = 8000;
+
+        static string TempFile(string what) { return Path.Combine(Path.GetTempPath(), "radlog-audio-" + what + "-" + Guid.NewGuid().ToString("N") + ".wav"); }
+
+        // 8000 Hz, 16-bit mono PCM.
+        static string WriteInput(string what, short[] samples)
+        {
+            string name = TempFile(what);
+            using (var w = new BinaryWriter(File.Create(name)))
+            {
+                w.Write("RIFF".ToCharArray()); w.Write(36 + samples.Length * 2); w.Write("WAVE".ToCharArray());
+                w.Write("fmt ".ToCharArray()); w.Write(16); w.Write((short)1); w.Write((short)1);
+                w.Write(Rate); w.Write(Rate * 2); w.Write((short)2); w.Write((short)16);
+                w.Write("data".ToCharArray()); w.Write(samples.Length * 2);
+                foreach (short s in samples) w.Write(s);
+            }
+            return name;
+        }
+
+        // The output file's sample rate and 32-bit float samples (none when it is missing).
+        static float[] ReadOutput(string name, out int rate)
+        {
+            rate = 0;
+            if (!File.Exists(name)) return new float[0];
+            byte[] b = File.ReadAllBytes(name);
+            for (int p = 12; p + 8 <= b.Length; p += 8 + BitConverter.ToInt32(b, p + 4))
+            {
+                string id = System.Text.Encoding.ASCII.GetString(b, p, 4);
+                if (id == "fmt ") rate = BitConverter.ToInt32(b, p + 12);
+                if (id == "data")
+                {
+                    int n = Math.Min(BitConverter.ToInt32(b, p + 4), b.Length - p - 8) / 4;
+                    var f = new float[n];
+                    Buffer.BlockCopy(b, p + 8, f, 0, n * 4);
+                    return f;
+                }
+            }
+            return new float[0];
+        }
+
+        // Opens the window with the audio interface kit on the stand-in input device.
+        static RadLogProfessional.RadLog StartAudioKit()
+        {
+            var form = Ui.Start();
+            Ui.Run(() =>
+            {
+                Ui.Get<RadioButton>(form, "audioButton").Checked = true;
+                Ui.Get<ComboBox>(form, "comboBox5").SelectedIndex = 0;
+                Ui.Get<ComboBox>(form, "comboBox7").SelectedIndex = 0;
+                Ui.Get<NumericUpDown>(form, "numericUpDown19").Value = 0.5m;   // detect level
+            });
+            return form;
+        }
+
+        static void Tick(RadLogProfessional.RadLog form) { Ui.Call(form, "timerSerialAudio_Tick", null, EventArgs.Empty); }
+
+        [Fact]
+        public void PulsesInTheInputAreCountedAsCpmAndAQuietInputGivesZero()
+        {
+            // 5 pulses of 3 ms at 0.8 of full scale, well apart, in 1 s; then silence.
+            const int N = 5;
+            var pulses = new short[Rate];
+            for (int i = 0; i < N; i++)
+                for (int k = 0; k < 24; k++) pulses[(100 + i * 170) * Rate / 1000 + k] = 26214;
+            // A hum at 0.3 of full scale, under the detect level, for 3 s.
+            var hum = new short[3 * Rate];
+            for (int k = 0; k < hum.Length; k++) hum[k] = (short)(9830 * Math.Sin(2 * Math.PI * 1000 * k / Rate));
+            string pulseFile = WriteInput("pulses", pulses), humFile = WriteInput("hum", hum);
+            var form = StartAudioKit();
+            try
+            {
+                // The window opened and lists the stand-in devices.
+                Assert.StartsWith("00 ", Ui.Run(() => Ui.Get<ComboBox>(form, "comboBox5").Items[0].ToString()));
+                Assert.StartsWith("00 ", Ui.Run(() => Ui.Get<ComboBox>(form, "comboBox7").Items[0].ToString()));
+
+                Environment.SetEnvironmentVariable("WINMM_INPUT_WAV", pulseFile);
+                Ui.Click(form, "button1_Click");
+                Assert.True(Ui.Get<bool>(form, "audioopen"));
+                Assert.True(Ui.WaitFor(() => Ui.Get<int>(form, "gqaudio_count") >= N, 10));
+                Thread.Sleep(600);   // the rest of the file and some silence
+                float before = Ui.Get<float>(form, "cpmtotal");
+                Tick(form);
+                int interval = Ui.Run(() => Ui.Get<System.Windows.Forms.Timer>(form, "timerSerialAudio").Interval);
+                Assert.Equal(N * 60000f / interval, Ui.Get<float>(form, "cpmtotal") - before);
+                // The Audio tab draws each 200 ms buffer.
+                Assert.Equal(Rate / 5, Ui.Run(() => Ui.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(form, "chart2").Series[0].Points.Count));
+                Ui.Click(form, "button2_Click");
+                Assert.False(Ui.Get<bool>(form, "audioopen"));
+
+                Environment.SetEnvironmentVariable("WINMM_INPUT_WAV", humFile);
+                Ui.Click(form, "button1_Click");
+                Func<double> drawnPeak = () => Ui.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(form, "chart2").Series[0].Points.Max(p => p.YValues[0]);
+                Assert.True(Ui.WaitFor(() => drawnPeak() > 0.1, 10));
+                Thread.Sleep(600);
+                before = Ui.Get<float>(form, "cpmtotal");
+                Tick(form);
+                Assert.Equal(0f, Ui.Get<float>(form, "cpmtotal") - before);
+                Assert.InRange(Ui.Run(drawnPeak), 0.1, 0.5);
+            }
+            finally
+            {
+                Ui.Click(form, "button2_Click");
+                Ui.Close(form);
+                Environment.SetEnvironmentVariable("WINMM_INPUT_WAV", null);
+                File.Delete(pulseFile); File.Delete(humFile);
+            }
+        }
+
+        [Fact]
+        public void BeaconPlaysItsToneAtTheSetFrequency()
+        {
+            string output = TempFile("beacon");
+            Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", output);
+            var form = StartAudioKit();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(form, "checkBox28").Checked = true;                 // Beacon mode
+                    Ui.Get<NumericUpDown>(form, "numericUpDown28").Value = 1234;         // Hz
+                    Ui.Get<NumericUpDown>(form, "numericUpDown25").Value = 60;           // wpm
+                    Ui.Get<TextBox>(form, "textBox23").Text = "TTT";
+                });
+                Ui.Click(form, "button1_Click");
+                int rate;
+                Assert.True(Ui.WaitFor(() => ReadOutput(output, out rate).Length > 48000, 10));
+                Ui.Click(form, "button2_Click");
+                float[] a = ReadOutput(output, out rate);
+                int tone = a.Count(x => x != 0), crossings = 0;
+                for (int i = 1; i < a.Length; i++)
+                    if (a[i - 1] != 0 && a[i] != 0 && (a[i - 1] > 0) != (a[i] > 0)) crossings++;
+                Assert.True(tone > rate / 20, "tone samples: " + tone);
+                Assert.InRange(crossings / 2.0 / ((double)tone / rate), 1234 * 0.98, 1234 * 1.02);
+            }
+            finally
+            {
+                Ui.Click(form, "button2_Click");
+                Ui.Close(form);
+                Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", null);
+                File.Delete(output);
+            }
+        }
+
+        [Fact]
+        public void LockedQrssBeaconWaitsForTheNextTenMinutesUtc()
+        {
+            string output = TempFile("locked");
+            Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", output);
+            var form = StartAudioKit();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(form, "checkBox28").Checked = true;
+                    Ui.Get<CheckBox>(form, "checkBox31").Checked = true;                 // Lock start to 10 minutes
+                    Ui.Get<ComboBox>(form, "comboBox9").SelectedItem = "QRSS3";
+                    Ui.Get<RadioButton>(form, "radioButton2").Checked = true;            // QRSS mode
+                });
+                Assert.False(Ui.Run(() => Ui.Get<NumericUpDown>(form, "numericUpDown25").Enabled));
+                Func<int> toTenMinutes = () => { var t = DateTime.UtcNow; return 600000 - ((t.Minute % 10) * 60000 + t.Second * 1000 + t.Millisecond); };
+                int early = toTenMinutes();
+                Ui.Click(form, "button1_Click");
+                int late = toTenMinutes();
+                var timer = Ui.Get<System.Windows.Forms.Timer>(form, "beaconstarttimer");
+                Assert.True(Ui.Run(() => timer.Enabled));
+                Assert.InRange(Ui.Run(() => timer.Interval), Math.Min(early, late), Math.Max(early, late));
+                Assert.Equal(0.4, Ui.Get<RadLogProfessional.CWProvider32>(form, "cw_provider").Speed);   // QRSS3, not numericUpDown25
+                Thread.Sleep(500);
+                int rate;
+                Assert.Empty(ReadOutput(output, out rate));
+                // The timer fires as it would at the ten minutes.
+                Ui.Run(() => typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(timer, new object[] { EventArgs.Empty }));
+                Assert.True(Ui.WaitFor(() => ReadOutput(output, out rate).Length > 0, 10));
+            }
+            finally
+            {
+                Ui.Click(form, "button2_Click");
+                Ui.Close(form);
+                Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", null);
+                File.Delete(output);
+            }
+        }
+    }
+}
