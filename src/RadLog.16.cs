@@ -9,16 +9,10 @@ namespace RadLogProfessional
     {
         private void button1_Click(object sender, EventArgs e)
         {
-            // TEMP for the audio tests: the shared Start (issue 5) replaces this.
-            if (audioButton.Checked) OpenAudioCounter();
-            if (audioopen && checkBox28.Checked) StartBeacon();
         }
 
         private void button2_Click(object sender, EventArgs e)
         {
-            // TEMP for the audio tests: the shared Stop (issue 5) replaces this.
-            CloseAudioCounter();
-            StopBeacon();
         }
 
         private void timerLED_Tick(object sender, EventArgs e)
