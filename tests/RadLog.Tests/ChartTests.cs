@@ -1,0 +1,119 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Xunit;
+
+namespace RadLog.Tests
+{
+    public class ChartTests
+    {
+        // Three readings a minute apart through AddToChart, as timer30s_Tick adds them.
+        internal static void AddReadings(RadLogProfessional.RadLog form, params float[] cpm)
+        {
+            DateTime start = DateTime.UtcNow.AddMinutes(-cpm.Length);
+            for (int i = 0; i < cpm.Length; i++)
+                Ui.Call(form, "AddToChart", start.AddMinutes(i), cpm[i]);
+        }
+
+        // Selects the node as a click on it does, calls the tree's click handler and waits for the
+        // view the background worker puts in the log panel.
+        internal static Control Open(RadLogProfessional.RadLog form, TreeNode node)
+        {
+            Ui.WaitFor(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundworker2").IsBusy, 30);
+            var panel = Ui.Run(() => Ui.Get<SplitContainer>(form, "splitContainer1").Panel2);
+            Ui.Run(() => { Ui.Get<TreeView>(form, "treeView1").SelectedNode = node; });
+            Ui.Call(form, "treeView1_MouseClick", Ui.Get<TreeView>(form, "treeView1"), null);
+            Ui.WaitFor(() => panel.Controls.Count == 1 && !(panel.Controls[0] is Label), 15);
+            return Ui.Run(() => panel.Controls.Count == 1 ? panel.Controls[0] : null);
+        }
+
+        internal static TreeNode Node(RadLogProfessional.RadLog form, string text) =>
+            Ui.Run(() => Ui.Get<TreeView>(form, "treeView1").Nodes.Cast<TreeNode>().First(n => n.Text == text));
+
+        [Fact]
+        public void ReadingsGiveStripLinesAndTitleTagsAndLogTickSavesThatGraph()
+        {
+            var form = Ui.Start();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<ComboBox>(form, "comboBox1").SelectedItem = "CPM";
+                    Ui.Get<ComboBox>(form, "comboBox3").SelectedItem = "CPM";
+                    Ui.Get<CheckBox>(form, "checkBox12").Checked = true;
+                    Ui.Get<CheckBox>(form, "checkBox7").Checked = true;
+                    Ui.Get<CheckBox>(form, "checkBox14").Checked = true;
+                    Ui.Get<TextBox>(form, "textBox12").Text = "<unit> mean <mean> max <max> min <min> last <cpm>";
+                });
+                AddReadings(form, 10f, 20f, 30f);
+                var chart = Ui.Get<Chart>(form, "chart1");
+                Ui.Run(() =>
+                {
+                    var strips = chart.ChartAreas[0].AxisY.StripLines;
+                    Assert.Equal(new[] { 20.0, 30.0, 10.0 }, strips.Take(3).Select(s => s.IntervalOffset));
+                    Assert.Equal(new[] { "Mean 20", "Max 30", "Min 10" }, strips.Take(3).Select(s => s.Text));
+                    Assert.True(chart.Titles[0].Visible);
+                    Assert.Equal("CPM mean 20 max 30 min 10 last 30", chart.Titles[0].Text);
+                });
+
+                string png = Path.Combine(Ui.LogPath, "maingraph.png");
+                Ui.Call(form, "timerLog_Tick", null, EventArgs.Empty);
+                Assert.True(File.Exists(png));
+                using (var image = new Bitmap(png))
+                {
+                    var size = Ui.Run(() => new Size((int)Ui.Get<NumericUpDown>(form, "numericUpDown10").Value, (int)Ui.Get<NumericUpDown>(form, "numericUpDown11").Value));
+                    Assert.Equal(size, image.Size);
+                    // The CPM line climbs from 10 to 30 across many rows; the legend's swatch has a few.
+                    int rows = Enumerable.Range(0, image.Height).Count(y => Enumerable.Range(0, image.Width).Any(x => image.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()));
+                    Assert.True(rows > 100, rows + " rows with pixels in the CPM series colour");
+                }
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void LogDatapointOpensAgainInTheLogTreeViews()
+        {
+            var form = Ui.Start();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<ComboBox>(form, "comboBox1").SelectedItem = "CPM";
+                    Ui.Get<ComboBox>(form, "comboBox3").SelectedItem = "CPM";
+                });
+                AddReadings(form, 10f, 20f, 30f);
+                Ui.Call(form, "timerLog_Tick", null, EventArgs.Empty);
+                var datapoint = Node(form, Ui.Get<DateTime>(form, "lognow").ToString());
+
+                var graph = (Chart)Open(form, Ui.Run(() => datapoint.Nodes[0]));
+                Ui.Run(() =>
+                {
+                    Assert.Equal(new[] { 10.0, 20.0, 30.0 }, graph.Series["CPM"].Points.Select(p => p.YValues[0]));
+                    Assert.Equal("Mean 20", graph.ChartAreas[0].AxisY.StripLines[0].Text);
+                });
+                var distribution = (Chart)Open(form, Ui.Run(() => datapoint.Nodes[2]));
+                Ui.Run(() =>
+                {
+                    Assert.Equal(3.0, distribution.Series["CPM"].Points.Sum(p => p.YValues[0]));
+                });
+                var trend = (Chart)Open(form, Node(form, "Long term trend view"));
+                Ui.Run(() =>
+                {
+                    Assert.Equal(new[] { 20.0 }, trend.Series["CPM mean"].Points.Select(p => p.YValues[0]));
+                });
+
+                // After a restart the datapoint's node comes from its folder (UpdateLogView).
+                string text = Ui.Run(() => datapoint.Text);
+                Ui.Close(form);
+                form = Ui.Start(keepFiles: true);
+                graph = (Chart)Open(form, Ui.Run(() => Node(form, text).Nodes[0]));
+                Assert.Equal(3, Ui.Run(() => graph.Series["CPM"].Points.Count));
+            }
+            finally { Ui.Close(form); }
+        }
+    }
+}
