@@ -402,10 +402,10 @@ namespace RadLogProfessional
 			
 			//Coincidence checking
 
-			float delta = (float)numericUpDown24.Value / 2f;
+			float delta = (float)numericUpDown24.Value / 2000f;
 			
 			// Only pulses from the same buffer are paired. Each channel-1 and channel-2 pair
-			// within half the numericUpDown24 value is a separate coincidence, so one pulse can
+			// within half the numericUpDown24 window (ms) is a separate coincidence, so one pulse can
 			// match several.
 			if ( minwidthedge.Count!=0)
 			{
@@ -426,7 +426,7 @@ namespace RadLogProfessional
 							// The stamp is the callback time plus the channel-2 pulse offset
 							// within the buffer.
 							DateTime stationcoincidence = curstamp.AddSeconds(floattesttime2);
-							string coincidencestring = stationcoincidence.ToShortDateString() + " " + stationcoincidence.ToLongTimeString()+ "." +stationcoincidence.Millisecond.ToString()+ " within " + (delta*2).ToString() + "ms, actual difference "  +  ((floattesttime2 - floattesttime)*1000).ToString() + "ms";
+							string coincidencestring = stationcoincidence.ToShortDateString() + " " + stationcoincidence.ToLongTimeString()+ "." +stationcoincidence.Millisecond.ToString()+ " within " + (delta*2000).ToString() + "ms, actual difference "  +  ((floattesttime2 - floattesttime)*1000).ToString() + "ms";
 							SendMessage("Coincidence detected at " + coincidencestring);
 							// A failed file write is ignored, but the message above has already
 							// gone out.

@@ -185,7 +185,7 @@ namespace RadLogProfessional
                     thetextbox.BackColor = System.Drawing.Color.White;
                     thetextbox.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.ForcedBoth;
                     thetextbox.Dock = System.Windows.Forms.DockStyle.Fill;
-                    thetextbox.ContextMenuStrip = contextMenuStrip3;
+                    thetextbox.ContextMenuStrip = contextMenuStrip15;
                     thetextbox.WordWrap = false;
                     thetextbox.Font = new Font("Courier New", 10);
 
@@ -552,7 +552,7 @@ namespace RadLogProfessional
                             Chart dosecpmdistribution = CreateDistributionChart(thegraph);
 
                             dosecpmdistribution.Dock = System.Windows.Forms.DockStyle.Fill;
-                            thegraph.ContextMenuStrip = contextMenuStrip7;
+                            dosecpmdistribution.ContextMenuStrip = contextMenuStrip7;
 
                             splitContainer1.Invoke((MethodInvoker)delegate { splitContainer1.Panel2.Controls.Clear(); });
 
@@ -693,19 +693,16 @@ namespace RadLogProfessional
 
                         try
                         {
-                            // This starts as the combo box choice, but the switch below replaces
-                            // it whenever unit is one of the three known names.
+                            // The unit this view shows is the one comboBox3 selects.
                             string target = "CPM";
                             splitContainer2.Invoke((MethodInvoker)delegate
                             {
                                 target = comboBox3.SelectedItem.ToString();
                             });
 
-                            // The switch tests the field unit, not the combo box value read just
-                            // above. Each case overwrites target, so the combo box value only
-                            // survives when unit matches none of the three names. In that case no
-                            // series or axis title is changed.
-                            switch (this.unit)
+                            // A value matching none of the three names changes no series or axis
+                            // title.
+                            switch (target)
                             {
                                 case "CPM":
                                     thegraphfinal.Series["CPM"].Enabled = true;

@@ -18,16 +18,32 @@ namespace RadLog.Tests
                 Ui.Call(form, "AddToChart", start.AddMinutes(i), cpm[i]);
         }
 
-        // Selects the node as a click on it does, calls the tree's click handler and waits for the
-        // view the background worker puts in the log panel.
-        internal static Control Open(RadLogProfessional.RadLog form, TreeNode node)
+        // Selects the node as a click on it does, calls the tree's click handler (or, given a unit,
+        // picks it in the log's unit box, which calls it) and waits for the view the background
+        // worker puts in the log panel.
+        internal static Control Open(RadLogProfessional.RadLog form, TreeNode node, string unit = null)
         {
             Ui.WaitFor(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundworker2").IsBusy, 30);
             var panel = Ui.Run(() => Ui.Get<SplitContainer>(form, "splitContainer1").Panel2);
             Ui.Run(() => { Ui.Get<TreeView>(form, "treeView1").SelectedNode = node; });
-            Ui.Call(form, "treeView1_MouseClick", Ui.Get<TreeView>(form, "treeView1"), null);
+            if (unit != null) Ui.Run(() => { Ui.Get<ComboBox>(form, "comboBox3").SelectedItem = unit; });
+            else Ui.Call(form, "treeView1_MouseClick", Ui.Get<TreeView>(form, "treeView1"), null);
             Ui.WaitFor(() => panel.Controls.Count == 1 && !(panel.Controls[0] is Label), 15);
             return Ui.Run(() => panel.Controls.Count == 1 ? panel.Controls[0] : null);
+        }
+
+        // Readings 10, 20, 30 CPM on chart1 (unit CPM, log view unit CPM), then a log tick; gives the
+        // datapoint's node in the log tree.
+        internal static TreeNode LogDatapoint(RadLogProfessional.RadLog form)
+        {
+            Ui.Run(() =>
+            {
+                Ui.Get<ComboBox>(form, "comboBox1").SelectedItem = "CPM";
+                Ui.Get<ComboBox>(form, "comboBox3").SelectedItem = "CPM";
+            });
+            AddReadings(form, 10f, 20f, 30f);
+            Ui.Call(form, "timerLog_Tick", null, EventArgs.Empty);
+            return Node(form, Ui.Get<DateTime>(form, "lognow").ToString());
         }
 
         internal static TreeNode Node(RadLogProfessional.RadLog form, string text) =>
@@ -80,14 +96,7 @@ namespace RadLog.Tests
             var form = Ui.Start();
             try
             {
-                Ui.Run(() =>
-                {
-                    Ui.Get<ComboBox>(form, "comboBox1").SelectedItem = "CPM";
-                    Ui.Get<ComboBox>(form, "comboBox3").SelectedItem = "CPM";
-                });
-                AddReadings(form, 10f, 20f, 30f);
-                Ui.Call(form, "timerLog_Tick", null, EventArgs.Empty);
-                var datapoint = Node(form, Ui.Get<DateTime>(form, "lognow").ToString());
+                var datapoint = LogDatapoint(form);
 
                 var graph = (Chart)Open(form, Ui.Run(() => datapoint.Nodes[0]));
                 Ui.Run(() =>
