@@ -230,6 +230,7 @@ namespace RadLogProfessional
                 if (result == DialogResult.OK)
                 {
                     mainform_closing = true;
+                    button2_Click(null, null);
                 }
                 else
                 {
