@@ -15,7 +15,8 @@ fi
 dotnet build tests/RadLog.Tests -v q -nologo
 export HOME_BEFORE="$HOME" DOTNET_CLI_HOME="$HOME" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 export HOME="$(mktemp -d)" MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/serial/libptyioctl.so"
+log="$(mktemp)"
 set -o pipefail
-xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test --no-build tests/RadLog.Tests "$@" 2>&1 | tee /tmp/radlog-test.log
+xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test --no-build tests/RadLog.Tests "$@" 2>&1 | tee "$log"
 # The plain closing line: N passed, N failed.
-sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' /tmp/radlog-test.log | tail -1
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$log" | tail -1
