@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -8,9 +9,8 @@ using Xunit;
 
 namespace RadLog.Tests
 {
-    // Submission of readings (backgroundworker5 → Submit_Background) against the web, mail and
-    // APRS-IS stand-ins. button4/8/12 and the empty-user refusals are not called: every path
-    // through them shows a modal MessageBox, which a test cannot answer.
+    // Submission of readings (backgroundworker5 → Submit_Background) and the delete buttons,
+    // against the web, mail and APRS-IS stand-ins.
     public class SubmitTests
     {
         const string Web = "/srv/radlog/web";
@@ -54,6 +54,34 @@ namespace RadLog.Tests
         {
             return Directory.GetFiles("/srv/radlog/mail", "*.eml").Select(File.ReadAllText)
                 .Where(m => m.Contains("X-Envelope-To: " + to)).ToArray();
+        }
+
+        // Calls a handler as its button does and answers each MessageBox it shows: under Mono the
+        // box's modal loop runs on the UI thread and still takes Ui.Run's calls. Returns the
+        // boxes' texts.
+        static string[] ClickAnswering(object form, string handler, DialogResult answer)
+        {
+            var boxes = new List<Form>();
+            var texts = new List<string>();
+            Exception error = null;
+            var t = new Thread(() => { try { Ui.Click(form, handler); } catch (Exception ex) { error = ex; } }) { IsBackground = true };
+            t.Start();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!t.Join(50) && DateTime.Now < end)
+            {
+                Ui.Run(() =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !boxes.Contains(f)).ToList())
+                    {
+                        boxes.Add(box);
+                        texts.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box));
+                        box.DialogResult = answer;
+                    }
+                });
+            }
+            Assert.True(t.Join(0), handler + " returned");
+            Assert.Null(error);
+            return texts.ToArray();
         }
 
         static string Messages(object form)
@@ -200,6 +228,35 @@ namespace RadLog.Tests
                 Submit(form, 35);
                 Assert.True(Ui.WaitFor(() => mine().Length == 2, 10), "GPS packet");
                 Assert.Equal(call + "-7>APRS,TCPIP*:!1030.00S/12007.50E-" + text + " 35 CPM", mine()[1]);
+            }
+            finally { Ui.Close(form); }
+        }
+    
+        [Fact]
+        public void DeleteButtonsSendTheirRequests_EmptyUserRefused()
+        {
+            string user = NewAccount("pw");
+            var form = Ui.Start();
+            try
+            {
+                foreach (string button in new[] { "button4_Click", "button8_Click", "button12_Click" })
+                    Assert.Equal(new[] { "You cannot delete data with an empty username or password." }, ClickAnswering(form, button, DialogResult.OK));
+
+                SetText(form, "textBox2", user);
+                SetText(form, "textBox3", "pw");
+                Ui.Run(() =>
+                {
+                    Ui.Get<NumericUpDown>(form, "numericUpDown3").Value = 5;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown4").Value = 6;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown7").Value = 7;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown8").Value = 250;
+                });
+                foreach (string button in new[] { "button4_Click", "button8_Click", "button12_Click" })
+                    Assert.Single(ClickAnswering(form, button, DialogResult.OK));
+                string prefix = "user=" + user + "&password=pw&function=";
+                Assert.Equal(new[] { prefix + "deleteuserdatahours&hours=5", prefix + "deleteuseralerthours&hours=6", prefix + "deleteuserdatahoursabove&hours=7&cpm=250" },
+                    File.ReadAllLines(Path.Combine(Web, "requests.log")).Where(l => l.StartsWith(prefix)).ToArray());
+                Assert.DoesNotContain("Error deleting", Messages(form));
             }
             finally { Ui.Close(form); }
         }
