@@ -45,6 +45,7 @@ namespace RadLogProfessional
                     using (WebResponse response = request.GetResponse())
                     {
                     }
+                    SendMessage("Submitted " + cpm.ToString("0.##") + " CPM to radmon.org");
                 }
                 catch (Exception ex)
                 {
