@@ -312,6 +312,7 @@ namespace RadLogProfessional
                 var sftp = new SftpClient(EncryptDecrypt(this.SharedDataHost(), 213893473), this.SFTP_port_shareddata, EncryptDecrypt(this.SharedDataUser(), 628974474), EncryptDecrypt(this.SharedDataPassword(), 829734296));
 
                 sftp.Connect();
+                CreateUserOnShared(sftp, this.textBox2.Text); // a station's first datapoint needs its folder and userlist line
 
                 //Get text of treenode as datetime to append RadLog to.
                 TreeNode temp = new TreeNode();
