@@ -225,7 +225,7 @@ namespace RadLogProfessional
 
             try
             {
-                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                using (FileStream fs = File.Create(path)) bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
                 return true;
             }
 
