@@ -51,7 +51,8 @@ namespace RadLogProfessional
                 //
                 PictureBox thegraph = new PictureBox();
 
-                thegraph.ImageLocation = path + "\\ftpchart.png";
+                // Read through a stream: Mono's Image.FromFile does not map the backslash path.
+                thegraph.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(path + "\\ftpchart.png")));
                 thegraph.Location = new System.Drawing.Point(0, 0);
                 thegraph.Size = this.splitContainer1.Panel2.Size;
                 // AutoSize is set first, but Dock Fill on the next line decides the final bounds
