@@ -346,10 +346,9 @@ namespace RadLogProfessional
                                 // exists, so an existing export is removed before copying.
                                 if (System.IO.File.Exists(saveFileDialog1.FileName))
                                     System.IO.File.Delete(saveFileDialog1.FileName);
-                                // PerUserRoamingAndLocal resolves to the per-user user.config file
-                                // that Settings.Default saves to.
-                                System.IO.File.Copy(ConfigurationManager.OpenExeConfiguration(
-                                    ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath, saveFileDialog1.FileName);
+                                // UserConfigPath is the per-user user.config file that
+                                // Settings.Default saves to.
+                                System.IO.File.Copy(UserConfigPath(), saveFileDialog1.FileName);
                                 SendMessage("Exported settings to xml file");
                             }
                             catch (Exception ex)
@@ -376,15 +375,12 @@ namespace RadLogProfessional
                     // Settings.Default still holds the old values in memory, and any handler here
                     // that calls Save would write them back over the imported file. That is why
                     // the form closes straight after the copy.
-                    if (System.IO.File.Exists(ConfigurationManager.OpenExeConfiguration(
-                                    ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath))
-                        System.IO.File.Delete(ConfigurationManager.OpenExeConfiguration(
-                                    ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath);
+                    if (System.IO.File.Exists(UserConfigPath()))
+                        System.IO.File.Delete(UserConfigPath());
                     // File.Copy without an overwrite flag throws if the target exists, which is
                     // why the old file is deleted first. If the copy then fails, the user is left
                     // with no settings file and the defaults apply on the next start.
-                    System.IO.File.Copy(filePath, ConfigurationManager.OpenExeConfiguration(
-                                    ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath);
+                    System.IO.File.Copy(filePath, UserConfigPath());
                     SendMessage("Loaded settings from xml file");
                     MessageBox.Show("RadLog will close to complete the operation. Restart Radlog.",
                                                   "Information",
