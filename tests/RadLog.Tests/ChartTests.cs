@@ -32,15 +32,10 @@ namespace RadLog.Tests
             return Ui.Run(() => panel.Controls.Count == 1 ? panel.Controls[0] : null);
         }
 
-        // Readings 10, 20, 30 CPM on chart1 (unit CPM, log view unit CPM), then a log tick; gives the
+        // Readings 10, 20, 30 CPM on chart1 (the default units, CPM), then a log tick; gives the
         // datapoint's node in the log tree.
         internal static TreeNode LogDatapoint(RadLogProfessional.RadLog form)
         {
-            Ui.Run(() =>
-            {
-                Ui.Get<ComboBox>(form, "comboBox1").SelectedItem = "CPM";
-                Ui.Get<ComboBox>(form, "comboBox3").SelectedItem = "CPM";
-            });
             AddReadings(form, 10f, 20f, 30f);
             Ui.Call(form, "timerLog_Tick", null, EventArgs.Empty);
             return Node(form, Ui.Get<DateTime>(form, "lognow").ToString());
@@ -57,8 +52,6 @@ namespace RadLog.Tests
             {
                 Ui.Run(() =>
                 {
-                    Ui.Get<ComboBox>(form, "comboBox1").SelectedItem = "CPM";
-                    Ui.Get<ComboBox>(form, "comboBox3").SelectedItem = "CPM";
                     Ui.Get<CheckBox>(form, "checkBox12").Checked = true;
                     Ui.Get<CheckBox>(form, "checkBox7").Checked = true;
                     Ui.Get<CheckBox>(form, "checkBox14").Checked = true;

@@ -27,14 +27,13 @@ namespace RadLog.Tests
             File.Delete(link);
         }
 
-        // The form as a user sets it up: readout template, graph unit, kit, port; the counting period at its minimum.
+        // The form as a user sets it up: readout template, kit, port; the counting period at its minimum.
         static RadLogProfessional.RadLog Setup(string kit, string baud, string port)
         {
             var form = Ui.Start();
             Ui.Run(() =>
             {
                 Ui.Get<TextBox>(form, "textBox13").Text = "<cpm> CPM";
-                Ui.Get<ComboBox>(form, "comboBox1").SelectedIndex = 0; // graph unit, which the settings loader sets
                 Ui.Get<TextBox>(form, "textBox4").Text = baud;
                 Ui.Get<RadioButton>(form, kit).Checked = true;
                 Ui.Get<ComboBox>(form, "comboBox4").Text = port;

@@ -98,8 +98,6 @@ namespace RadLog.Tests
             {
                 SetText(form, "textBox2", user);
                 SetText(form, "textBox3", "pw");
-                // the graph unit, as loading the settings selects it (AddToChart reads it)
-                Ui.Run(() => Ui.Get<ComboBox>(form, "comboBox1").SelectedIndex = 0);
                 Ui.Set(form, "cpmtotal", 42f + 44f);
                 Ui.Set(form, "cpm_acnt", 2);
                 Ui.Click(form, "timer30s_Tick");

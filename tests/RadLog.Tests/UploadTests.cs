@@ -47,14 +47,9 @@ namespace RadLog.Tests
             return Ui.WaitFor(() => !Ui.Get<BackgroundWorker>(form, worker).IsBusy, seconds);
         }
 
-        // Readings on the live chart, in the units the settings choose (the first when none is chosen yet).
+        // Readings on the live chart.
         static void Readings(RadLogProfessional.RadLog form, int count)
         {
-            Ui.Run(() =>
-            {
-                foreach (var unit in new[] { Ui.Get<ComboBox>(form, "comboBox1"), Ui.Get<ComboBox>(form, "comboBox3") })
-                    if (unit.SelectedIndex < 0) unit.SelectedIndex = 0;
-            });
             for (int i = count; i > 0; i--) Ui.Call(form, "AddToChart", DateTime.UtcNow.AddMinutes(-i), 20f + i);
         }
 
