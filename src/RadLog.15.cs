@@ -20,6 +20,8 @@ namespace RadLogProfessional
             }
             string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine;
             richTextBox2.AppendText(line);
+            // The status bar's last field ("Initialising..." at start) shows the latest message.
+            toolStripStatusLabel3.Text = message;
             try
             {
                 File.AppendAllText(path + "\\messagelog.txt", line);

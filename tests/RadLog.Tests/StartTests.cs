@@ -17,6 +17,7 @@ namespace RadLog.Tests
                 Assert.Equal(11, Ui.Run(() => Ui.Get<TabControl>(form, "tabControl1").TabPages.Count));
                 Ui.Call(form, "SendMessage", "hello from the test");
                 Assert.Contains("hello from the test", Ui.Run(() => Ui.Get<RichTextBox>(form, "richTextBox2").Text));
+                Assert.Equal("hello from the test", Ui.Run(() => Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel3").Text));
                 Assert.Contains("hello from the test", File.ReadAllText(Path.Combine(Ui.LogPath, "messagelog.txt")));
             }
             finally { Ui.Close(form); }
