@@ -237,32 +237,8 @@ namespace RadLogProfessional
             }
             else
             {
-                string text = textBox13.Text;
-                text = text.Replace("<cpm>", cpm.ToString("0.0"));
-                text = text.Replace("<time>", System.DateTime.UtcNow.ToShortTimeString());
-                text = text.Replace("<localtime>", System.DateTime.Now.ToShortTimeString());
-                text = text.Replace("<date>", System.DateTime.UtcNow.ToShortDateString());
-                text = text.Replace("<localdate>", System.DateTime.Now.ToShortDateString());
-                text = text.Replace("<usv>", ((float)cpm * (float)numericUpDown15.Value).ToString("0.00"));
-                text = text.Replace("<mr>", ((float)cpm * (float)numericUpDown16.Value).ToString("0.000"));
-                label5.Text = text;
-
-                // alert-level colour, as AddToChart does progressBar2
-                int danger_cpm = (int)numericUpDown1.Value;
-                int warn_cpm = (int)numericUpDown2.Value;
-                progressBar1.Minimum = 0;
-                progressBar1.Maximum = (int)(warn_cpm * 1.1f);
-                progressBar1.ForeColor = (Color)Color.Green;
-                int numberint = (int)cpm;
-                if (numberint > danger_cpm & numberint < warn_cpm)
-                {
-                    progressBar1.ForeColor = (Color)Color.Yellow;
-                }
-                if (numberint > warn_cpm)
-                {
-                    progressBar1.ForeColor = (Color)Color.Red;
-                }
-                progressBar1.Value = Math.Min(numberint, progressBar1.Maximum);
+                label5.Text = ReadoutText(cpm);
+                ShowLevel(progressBar1, cpm);
             }
         }
 

@@ -162,34 +162,7 @@ namespace RadLogProfessional
                     SendMessage("Error writing to logfile : " + logfileexception.Message);
                 }
 
-                int danger_cpm = (int)numericUpDown1.Value;
-                int warn_cpm = (int)numericUpDown2.Value;
-
-                // reset alert-level to green
-                progressBar2.Minimum = 0;
-                progressBar2.Maximum = (int)(warn_cpm * 1.1f);
-                progressBar2.ForeColor = (Color)Color.Green;
-
-
-                int numberint = (int)number;
-                if (numberint > danger_cpm & numberint < warn_cpm)
-                {
-                    progressBar2.ForeColor = (Color)Color.Yellow;
-                }
-
-                if (numberint > warn_cpm)
-                {
-                    progressBar2.ForeColor = (Color)Color.Red;
-                }
-
-                if (numberint <= progressBar2.Maximum)
-                {
-                    progressBar2.Value = numberint;
-                }
-                else
-                {
-                    progressBar2.Value = progressBar2.Maximum;
-                }
+                ShowLevel(progressBar2, number);
 
 
 
@@ -493,15 +466,54 @@ namespace RadLogProfessional
             }
             else
             {
-                string text = textBox13.Text;
-                text = text.Replace("<cpm>", cpm.ToString("0.0"));
-                text = text.Replace("<time>", System.DateTime.UtcNow.ToShortTimeString());
-                text = text.Replace("<localtime>", System.DateTime.Now.ToShortTimeString());
-                text = text.Replace("<date>", System.DateTime.UtcNow.ToShortDateString());
-                text = text.Replace("<localdate>", System.DateTime.Now.ToShortDateString());
-                text = text.Replace("<usv>", ((float)cpm * (float)numericUpDown15.Value).ToString("0.00"));
-                text = text.Replace("<mr>", ((float)cpm * (float)numericUpDown16.Value).ToString("0.000"));
-                label8.Text = text;
+                label8.Text = ReadoutText(cpm);
+            }
+        }
+
+        // the numerical readout format (textBox13) with its tags filled in for this reading
+        private string ReadoutText(float cpm)
+        {
+            string text = textBox13.Text;
+            text = text.Replace("<cpm>", cpm.ToString("0.0"));
+            text = text.Replace("<time>", System.DateTime.UtcNow.ToShortTimeString());
+            text = text.Replace("<localtime>", System.DateTime.Now.ToShortTimeString());
+            text = text.Replace("<date>", System.DateTime.UtcNow.ToShortDateString());
+            text = text.Replace("<localdate>", System.DateTime.Now.ToShortDateString());
+            text = text.Replace("<usv>", ((float)cpm * (float)numericUpDown15.Value).ToString("0.00"));
+            text = text.Replace("<mr>", ((float)cpm * (float)numericUpDown16.Value).ToString("0.000"));
+            return text;
+        }
+
+        // the alert-level bar beside a reading: green, yellow above the warning level, red above the alert level
+        private void ShowLevel(ProgressBar bar, float number)
+        {
+            int danger_cpm = (int)numericUpDown1.Value;
+            int warn_cpm = (int)numericUpDown2.Value;
+
+            // reset alert-level to green
+            bar.Minimum = 0;
+            bar.Maximum = (int)(warn_cpm * 1.1f);
+            bar.ForeColor = (Color)Color.Green;
+
+
+            int numberint = (int)number;
+            if (numberint > danger_cpm & numberint < warn_cpm)
+            {
+                bar.ForeColor = (Color)Color.Yellow;
+            }
+
+            if (numberint > warn_cpm)
+            {
+                bar.ForeColor = (Color)Color.Red;
+            }
+
+            if (numberint <= bar.Maximum)
+            {
+                bar.Value = numberint;
+            }
+            else
+            {
+                bar.Value = bar.Maximum;
             }
         }
 
