@@ -20,9 +20,9 @@ namespace RadLogProfessional
         // started here, only their intervals set (checkBox5 runs timerFTP).
         private void InitSettingsFromConfigFile()
         {
-            // Mono saves a setting that was never set as an empty value, so a default such as
-            // beacontext or a colour came back as "" or Color.Empty at the next start: each is set
-            // to itself here, and so saved as what it holds.
+            // Mono's provider saves a setting not set in this run as an empty value, and holds it
+            // so: the first handler below that saves would blank beacontext or a colour. Each
+            // setting is set to itself here, before any handler saves.
             foreach (SettingsProperty property in Settings.Default.Properties)
                 Settings.Default[property.Name] = Settings.Default[property.Name];
             // Settings tab

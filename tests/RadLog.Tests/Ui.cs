@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -20,6 +22,7 @@ namespace RadLog.Tests
             var ready = new ManualResetEvent(false);
             var t = new Thread(() =>
             {
+                UseProgramConfig();
                 marshal = new Control();
                 marshal.CreateControl();
                 var h = marshal.Handle;
@@ -30,6 +33,19 @@ namespace RadLog.Tests
             t.IsBackground = true;
             t.Start();
             ready.WaitOne();
+        }
+
+        // Mono's settings provider reads and saves against the entry program's .exe.config: point it
+        // at RadLog.exe.config, as when RadLog.exe runs, not at the test host's.
+        static void UseProgramConfig()
+        {
+            var settings = RadLogProfessional.Properties.Settings.Default;
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            var provider = settings.Properties.Cast<SettingsProperty>().First().Provider;
+            var impl = provider.GetType().GetField("impl", flags).GetValue(provider);
+            impl.GetType().GetMethod("CreateExeMap", flags).Invoke(impl, null);
+            var map = (ExeConfigurationFileMap)impl.GetType().GetField("exeMapCurrent", flags).GetValue(impl);
+            map.ExeConfigFilename = Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "RadLog.exe.config");
         }
 
         public static void Run(Action a)
