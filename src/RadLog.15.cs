@@ -13,9 +13,11 @@ namespace RadLogProfessional
         // Called from the UI thread and from the background workers.
         private void SendMessage(string message)
         {
-            if (richTextBox2.InvokeRequired)
+            // The form, not richTextBox2: under Mono a control on a tab never shown has no handle,
+            // and its InvokeRequired is false on every thread.
+            if (InvokeRequired)
             {
-                richTextBox2.Invoke(new SendMessageCallback(SendMessage), new object[] { message });
+                Invoke(new SendMessageCallback(SendMessage), new object[] { message });
                 return;
             }
             string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine;

@@ -230,7 +230,7 @@ namespace RadLogProfessional
         // used to set the text of the last reading (threadsafe), as SetTextLastSubmission does label8
         private void SetTextLastReading(float cpm)
         {
-            if (label5.InvokeRequired)
+            if (InvokeRequired)
             {
                 SetTextLastReadingCallback ddd = new SetTextLastReadingCallback(SetTextLastReading);
                 this.BeginInvoke(ddd, new object[] { cpm });
@@ -245,7 +245,7 @@ namespace RadLogProfessional
         // The LED beside "Count" lights on a pulse, and timerLED puts it out
         private void LightLED()
         {
-            if (pictureBox1.InvokeRequired)
+            if (InvokeRequired)
             {
                 this.BeginInvoke(new LightLEDCallback(LightLED));
             }
@@ -259,7 +259,7 @@ namespace RadLogProfessional
 
         private void ExtinguishLED()
         {
-            if (pictureBox1.InvokeRequired)
+            if (InvokeRequired)
             {
                 this.BeginInvoke(new ExtinguishLEDCallback(ExtinguishLED));
             }

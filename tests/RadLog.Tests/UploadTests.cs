@@ -137,6 +137,28 @@ namespace RadLog.Tests
         }
 
         [Fact]
+        public void FailedUploadIsReportedOnTheUiThreadWithTheToolsTabNeverOpened()
+        {
+            var form = Ui.Start();
+            try
+            {
+                UserFtp(form, "localhost", false);
+                Ui.Run(() => Ui.Get<TextBox>(form, "textBox9").Text = "wrong");
+                Ui.Run(() => Ui.Get<TextBox>(form, "textBox1").Text = "i8fail.png");
+                int ui = Ui.Run(() => System.Threading.Thread.CurrentThread.ManagedThreadId);
+                var writers = new System.Collections.Concurrent.ConcurrentBag<int>();
+                Ui.Run(() => Ui.Get<RichTextBox>(form, "richTextBox2").TextChanged += (s, e) => writers.Add(System.Threading.Thread.CurrentThread.ManagedThreadId));
+                Readings(form, 1);
+                Ui.Click(form, "timerFTP_Tick");
+                Assert.True(Idle(form, "backgroundworker"));
+                Assert.Contains("Error in FTP transfer", Messages(form));
+                Assert.Contains("Error in FTP transfer", File.ReadAllText(Path.Combine(Ui.LogPath, "messagelog.txt")));
+                Assert.All(writers, id => Assert.Equal(ui, id));
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
         public void NoFtpAddressUploadsNothingQuietly()
         {
             var form = Ui.Start();
