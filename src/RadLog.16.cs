@@ -115,12 +115,12 @@ namespace RadLogProfessional
             timerLog.Stop();
             if (portopen)
             {
-                serialport.Close();
+                lock (serialport) serialport.Close();
                 portopen = false;
             }
             if (gpsserialport != null && gpsserialport.IsOpen)
             {
-                gpsserialport.Close();
+                lock (gpsserialport) gpsserialport.Close();
             }
             if (audioopen)
             {
@@ -134,18 +134,25 @@ namespace RadLogProfessional
         }
 
         // Mono never raises DataReceived: each open port is read on a thread of its own until it is
-        // closed; the finite timeout lets the thread see the Close.
+        // closed; the finite timeout lets the thread see the Close. Read and Close hold the port's
+        // lock: a Read on a just closed port would read whatever file reopened its descriptor.
         private void StartReader(SerialPort port, Action<byte[], int> received)
         {
             port.ReadTimeout = 200;
             new Thread(() =>
             {
                 byte[] buffer = new byte[1024];
-                while (port.IsOpen)
+                while (true)
                 {
                     try
                     {
-                        received(buffer, port.Read(buffer, 0, buffer.Length));
+                        int n;
+                        lock (port)
+                        {
+                            if (!port.IsOpen) return;
+                            n = port.Read(buffer, 0, buffer.Length);
+                        }
+                        received(buffer, n);
                     }
                     catch (TimeoutException)
                     {

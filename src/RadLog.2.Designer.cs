@@ -190,7 +190,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
-                            ds = chart2.DataManipulator.ExportSeriesValues("Envelope");
+                            ds = chart2.DataManipulator.ExportSeriesValues("Envelope 1");
                             ds.WriteXml(fs, XmlWriteMode.WriteSchema);
                             SendMessage("Exported envelope data");
                         }
@@ -709,7 +709,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
-                            notes = (RichTextBox)splitContainer2.Panel2.Controls[0];
+                            notes = (RichTextBox)(tabControl1.SelectedTab == tabPage3 ? splitContainer1 : splitContainer2).Panel2.Controls[0];
                             notes.SaveFile(fs, RichTextBoxStreamType.PlainText);
                             SendMessage("Exported notes file");
                         }

@@ -55,6 +55,9 @@ namespace RadLogProfessional
         {
             try
             {
+                // A new provider each start: it begins at time 0, where the rig is keyed, at the
+                // start of its message, not silenced or left mid-message by the last run.
+                cw_provider = new CWProvider32();
                 cw_provider.Frequency = (float)numericUpDown28.Value;
                 cw_provider.Speed = (float)numericUpDown25.Value;
                 cw_provider.SendEvery = (float)numericUpDown26.Value;
@@ -63,9 +66,8 @@ namespace RadLogProfessional
                 cw_provider.pttrig = checkBox34.Checked;
                 cw_provider.pttcomport = comboBox10.Text;
                 cw_provider.TXString = parse_txstring(textBox23.Text);
+                cw_provider.generate_hell_bitmap(cw_provider.TXString);
                 cw_provider.SetWaveFormat(gen_samplerate, 1);
-                // The rig is keyed at time 0, so each start begins there.
-                cw_provider.time = 0;
                 waveout = new WaveOut(WaveCallbackInfo.FunctionCallback());
                 waveout.DeviceNumber = int.Parse(comboBox7.Text.Substring(0, 2));
                 waveout.Init(cw_provider);

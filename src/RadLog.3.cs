@@ -125,7 +125,7 @@ namespace RadLogProfessional
                     float avgsample = number / taken;
                     for (int k = 0; k < (taken - 1); k++)
                     {
-                        avgsample += (float)(chart1.Series["CPM"].Points[sample - k].YValues[0]) / taken;
+                        avgsample += (float)(chart1.Series["CPM"].Points[sample - 1 - k].YValues[0]) / taken;
                     }
                     chart1.Series["CPM average"].Points.AddXY(timeinLocalTZ, avgsample);
                     chart1.Series["µSv/hr average"].Points.AddXY(timeinLocalTZ, avgsample * (float)numericUpDown15.Value);

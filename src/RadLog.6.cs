@@ -600,14 +600,17 @@ namespace RadLogProfessional
 
             //Add this new log item to the view
             TreeNode tn_logitem = new TreeNode(lognow.ToString());
-            // Only dated log items get contextMenuStrip2, which offers reloading into the main
-            // graph.
+            // The datapoint and its four views get the menus that UpdateLogView gives them.
             tn_logitem.ContextMenuStrip = contextMenuStrip2;
 
             TreeNode tn_logitem_rad = new TreeNode("Radiation data");
             TreeNode tn_logitem_report = new TreeNode("Trend report");
             TreeNode tn_logitem_distribution = new TreeNode("Distribution plot");
             TreeNode tn_logitem_notes = new TreeNode("Notes");
+            tn_logitem_rad.ContextMenuStrip = contextMenuStrip2;
+            tn_logitem_report.ContextMenuStrip = contextMenuStrip8;
+            tn_logitem_distribution.ContextMenuStrip = contextMenuStrip7;
+            tn_logitem_notes.ContextMenuStrip = contextMenuStrip17;
 
             tn_logitem.Nodes.Add(tn_logitem_rad);
             tn_logitem.Nodes.Add(tn_logitem_report);

@@ -166,9 +166,13 @@ namespace RadLogProfessional
                         {
                             System.IO.File.Delete((String)(path + "\\RadLog " + file + "\\trendreport.txt"));
                         }
+                        if (System.IO.File.Exists((String)(path + "\\RadLog " + file + "\\notes.txt")))
+                        {
+                            System.IO.File.Delete((String)(path + "\\RadLog " + file + "\\notes.txt"));
+                        }
 
                         // Without the recursive flag, Directory.Delete only removes an empty
-                        // folder, so the three known files are deleted first. Any other file left
+                        // folder, so the four known files are deleted first. Any other file left
                         // in the folder makes this throw, and the node stays in the tree.
                         System.IO.Directory.Delete(path + "\\RadLog " + file);
 

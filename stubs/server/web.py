@@ -123,10 +123,8 @@ def radmon(q):
 def service(q):
     if q.get("function") != "isdonator":
         return "Unknown function"
-    user = q.get("user", "")
-    if not account_ok(user, q.get("password", "")):
-        return "Incorrect"
-    return "Pro" if user in read_lines(os.path.join(WEB, "donators.txt")) else "Lite"
+    # The donation stand-in answers unpaid, always.
+    return "Lite" if account_ok(q.get("user", ""), q.get("password", "")) else "Incorrect"
 
 
 def home():

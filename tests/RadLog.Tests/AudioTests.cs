@@ -194,5 +194,69 @@ namespace RadLog.Tests
                 File.Delete(output);
             }
         }
+
+        [Fact]
+        public void EnvelopeDataSavesChart2sEnvelope()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "radlog-envelope-" + Guid.NewGuid().ToString("N") + ".xml");
+            var form = Ui.Start();
+            try
+            {
+                // A buffer as the sound input leaves it, drawn as the Audio tab draws it.
+                var buffer = Enumerable.Range(0, 400).Select(i => i % 100 / 100f).ToArray();
+                Ui.Set(form, "amplitudebuffer", buffer);
+                Ui.Set(form, "amplitudebuffer2", new float[buffer.Length]);
+                Ui.Call(form, "UpdateAudioSeries");
+                var click = SettingsTests.ClickAsync(form, "saveAmplitudeDataToolStripMenuItem_Click");
+                SettingsTests.Answer("Save", file);
+                Assert.True(SettingsTests.Done(click));
+                var saved = new System.Data.DataSet();
+                saved.ReadXml(file);
+                Assert.Equal(buffer.Select(v => Math.Round((double)v, 6)), saved.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => Math.Round((double)r["Y"], 6)));
+            }
+            finally
+            {
+                Ui.Close(form);
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void BeaconSoundsAgainWhenStartedWithSendEveryZeroAfterARunWithAPause()
+        {
+            string output = TempFile("again");
+            Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", output);
+            var form = StartAudioKit();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(form, "checkBox28").Checked = true;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown25").Value = 100;          // wpm
+                    Ui.Get<NumericUpDown>(form, "numericUpDown26").Value = 1;            // send every minute
+                    Ui.Get<TextBox>(form, "textBox23").Text = "E";
+                });
+                Ui.Click(form, "button1_Click");
+                var provider = Ui.Get<RadLogProfessional.CWProvider32>(form, "cw_provider");
+                Assert.True(Ui.WaitFor(() => provider.disable, 10));                     // the pause after the message
+                // A minute on: the message is sent again, then the pause until the next minute.
+                provider.time = 61;
+                Assert.True(Ui.WaitFor(() => provider.time > 61.5 && provider.disable, 10));
+                Ui.Click(form, "button2_Click");
+                File.Delete(output);
+                Ui.Run(() => Ui.Get<NumericUpDown>(form, "numericUpDown26").Value = 0);
+                Ui.Click(form, "button1_Click");
+                int rate;
+                Assert.True(Ui.WaitFor(() => ReadOutput(output, out rate).Length > 24000, 10));
+                Assert.Contains(ReadOutput(output, out rate), x => x != 0);
+            }
+            finally
+            {
+                Ui.Click(form, "button2_Click");
+                Ui.Close(form);
+                Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", null);
+                File.Delete(output);
+            }
+        }
     }
 }

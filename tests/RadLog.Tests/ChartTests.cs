@@ -117,5 +117,74 @@ namespace RadLog.Tests
             }
             finally { Ui.Close(form); }
         }
+
+        [Fact]
+        public void MovingAverageTakesTheSamplesBeforeTheNewestReading()
+        {
+            var form = Ui.Start();
+            try
+            {
+                Ui.Run(() => Ui.Get<NumericUpDown>(form, "numericUpDown12").Value = 2);
+                AddReadings(form, 24f, 60f, 150f, 24f);
+                // (24 + 150 + 60) / 3: the newest reading and the two before it.
+                Assert.Equal(78.0, Ui.Run(() => Ui.Get<Chart>(form, "chart1").Series["CPM average"].Points.Last().YValues[0]), 3);
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void NewDatapointsViewsHaveTheirMenus()
+        {
+            var form = Ui.Start();
+            try
+            {
+                var datapoint = LogDatapoint(form);
+                Assert.Equal(new[] { "contextMenuStrip2", "contextMenuStrip8", "contextMenuStrip7", "contextMenuStrip17" },
+                    Ui.Run(() => datapoint.Nodes.Cast<TreeNode>().Select(n => n.ContextMenuStrip?.Name).ToArray()));
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void LoggedDatapointDeletesWithItsFolderAndNode()
+        {
+            var form = Ui.Start();
+            try
+            {
+                var datapoint = LogDatapoint(form);
+                string folder = Path.Combine(Ui.LogPath, "RadLog " + Ui.Get<DateTime>(form, "lognow").ToString("yyyyMMdd HHmmss"));
+                Assert.True(File.Exists(Path.Combine(folder, "notes.txt")));
+                Ui.Run(() => { Ui.Get<TreeView>(form, "treeView1").SelectedNode = datapoint; });
+                var click = SettingsTests.ClickAsync(form, "deleteLogNodeToolStripMenuItem_Click");
+                SettingsTests.Answer("OK");
+                Assert.True(SettingsTests.Done(click));
+                Assert.False(Directory.Exists(folder));
+                Assert.Null(Ui.Run(() => datapoint.TreeView));
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void NotesOfALogDatapointExport()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "radlog-notes-" + Guid.NewGuid().ToString("N") + ".txt");
+            var form = Ui.Start();
+            try
+            {
+                Ui.Run(() => { var tabs = Ui.Get<TabControl>(form, "tabControl1"); tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPage3"); });
+                var datapoint = LogDatapoint(form);
+                var notes = (RichTextBox)Open(form, Ui.Run(() => datapoint.Nodes[3]));
+                Ui.Run(() => { notes.Text = "seen a spike at noon"; });
+                var click = SettingsTests.ClickAsync(form, "exportNotesAsToolStripMenuItem_Click");
+                SettingsTests.Answer("Save", file);
+                Assert.True(SettingsTests.Done(click));
+                Assert.Contains("seen a spike at noon", File.ReadAllText(file));
+            }
+            finally
+            {
+                Ui.Close(form);
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -87,7 +87,8 @@ namespace RadLog.Tests
                 Ui.Click(form, "button2_Click");
                 Assert.False(Ui.Get<bool>(form, "portopen"));
                 Assert.False(Ui.Run(() => Ui.Get<Timer>(form, "timer30s").Enabled || Ui.Get<Timer>(form, "timerSerialAudio").Enabled));
-                Assert.NotEqual(Color.Lime, Ui.Run(() => Ui.Get<PictureBox>(form, "pictureBox1").BackColor));
+                // a pulse read as Stop was clicked may light it once more; timerLED puts it out
+                Assert.True(Ui.WaitFor(() => Ui.Get<PictureBox>(form, "pictureBox1").BackColor != Color.Lime, 5));
             }
             finally { Ui.Click(form, "button2_Click"); Ui.Close(form); End(dev, link); }
         }

@@ -16,19 +16,19 @@ namespace RadLog.Tests
     {
         // Clicks a handler that opens a modal dialog: the click runs on another thread and returns
         // when the dialog is answered (the UI thread's modal loop still runs Ui.Run's calls).
-        static Task ClickAsync(object form, string handler)
+        internal static Task ClickAsync(object form, string handler)
         {
             return Task.Run(() => Ui.Click(form, handler));
         }
 
-        static bool Done(Task click)
+        internal static bool Done(Task click)
         {
             return click.Wait(10000);
         }
 
         // Answers the open dialog as a user would (under Mono a MessageBox and the file and colour
         // dialogs are forms): types the file name if one is given, then clicks the button.
-        static void Answer(string button, string file = null)
+        internal static void Answer(string button, string file = null)
         {
             Form dialog = null;
             Assert.True(Ui.WaitFor(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is RadLogProfessional.RadLog) && f.Visible)) != null, 10), "no dialog for " + button);
