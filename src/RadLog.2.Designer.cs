@@ -493,7 +493,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
-                            notes = (RichTextBox)splitContainer2.Panel2.Controls[0];
+                            notes = (RichTextBox)splitContainer1.Panel2.Controls[0];
                             notes.SaveFile(fs, RichTextBoxStreamType.PlainText);
                             SendMessage("Exported coincidences log file");
                         }

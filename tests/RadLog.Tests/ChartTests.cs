@@ -164,27 +164,37 @@ namespace RadLog.Tests
             finally { Ui.Close(form); }
         }
 
-        [Fact]
-        public void NotesOfALogDatapointExport()
+        // Clicks an export menu item, saves to a new file as the dialog asks and gives what it holds.
+        static string Export(RadLogProfessional.RadLog form, string handler)
         {
-            string file = Path.Combine(Path.GetTempPath(), "radlog-notes-" + Guid.NewGuid().ToString("N") + ".txt");
+            string file = Path.Combine(Path.GetTempPath(), "radlog-export-" + Guid.NewGuid().ToString("N") + ".txt");
+            try
+            {
+                var click = SettingsTests.ClickAsync(form, handler);
+                SettingsTests.Answer("Save", file);
+                Assert.True(SettingsTests.Done(click));
+                return File.ReadAllText(file);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void NotesAndCoincidenceLogExportFromTheLogView()
+        {
             var form = Ui.Start();
             try
             {
-                Ui.Run(() => { var tabs = Ui.Get<TabControl>(form, "tabControl1"); tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPage3"); });
+                Ui.Run(() => { Ui.Get<TabControl>(form, "tabControl1").SelectedTab = Ui.Get<TabPage>(form, "tabPage3"); });
                 var datapoint = LogDatapoint(form);
                 var notes = (RichTextBox)Open(form, Ui.Run(() => datapoint.Nodes[3]));
                 Ui.Run(() => { notes.Text = "seen a spike at noon"; });
-                var click = SettingsTests.ClickAsync(form, "exportNotesAsToolStripMenuItem_Click");
-                SettingsTests.Answer("Save", file);
-                Assert.True(SettingsTests.Done(click));
-                Assert.Contains("seen a spike at noon", File.ReadAllText(file));
+                Assert.Contains("seen a spike at noon", Export(form, "exportNotesAsToolStripMenuItem_Click"));
+
+                File.AppendAllText(Path.Combine(Ui.LogPath, "coincidences.txt"), "a coincidence within 1ms\n");
+                Open(form, Node(form, "Coincidences"));
+                Assert.Contains("a coincidence within 1ms", Export(form, "exportCoincidenceLogToolStripMenuItem1_Click"));
             }
-            finally
-            {
-                Ui.Close(form);
-                File.Delete(file);
-            }
+            finally { Ui.Close(form); }
         }
     }
 }
