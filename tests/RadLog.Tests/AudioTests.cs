@@ -68,6 +68,25 @@ namespace RadLog.Tests
 
         static void Tick(RadLogProfessional.RadLog form) { Ui.Call(form, "timerSerialAudio_Tick", null, EventArgs.Empty); }
 
+        // Runs a beacon test on the audio interface kit, what is played going to a new output file.
+        static void WithBeaconOutput(string what, Action<RadLogProfessional.RadLog, string> test)
+        {
+            string output = TempFile(what);
+            Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", output);
+            var form = StartAudioKit();
+            try
+            {
+                test(form, output);
+            }
+            finally
+            {
+                Ui.Click(form, "button2_Click");
+                Ui.Close(form);
+                Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", null);
+                File.Delete(output);
+            }
+        }
+
         [Fact]
         public void PulsesInTheInputAreCountedAsCpmAndAQuietInputGivesZero()
         {
@@ -123,10 +142,7 @@ namespace RadLog.Tests
         [Fact]
         public void BeaconPlaysItsToneAtTheSetFrequency()
         {
-            string output = TempFile("beacon");
-            Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", output);
-            var form = StartAudioKit();
-            try
+            WithBeaconOutput("beacon", (form, output) =>
             {
                 Ui.Run(() =>
                 {
@@ -145,23 +161,13 @@ namespace RadLog.Tests
                     if (a[i - 1] != 0 && a[i] != 0 && (a[i - 1] > 0) != (a[i] > 0)) crossings++;
                 Assert.True(tone > rate / 20, "tone samples: " + tone);
                 Assert.InRange(crossings / 2.0 / ((double)tone / rate), 1234 * 0.98, 1234 * 1.02);
-            }
-            finally
-            {
-                Ui.Click(form, "button2_Click");
-                Ui.Close(form);
-                Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", null);
-                File.Delete(output);
-            }
+            });
         }
 
         [Fact]
         public void LockedQrssBeaconWaitsForTheNextTenMinutesUtc()
         {
-            string output = TempFile("locked");
-            Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", output);
-            var form = StartAudioKit();
-            try
+            WithBeaconOutput("locked", (form, output) =>
             {
                 Ui.Run(() =>
                 {
@@ -185,20 +191,12 @@ namespace RadLog.Tests
                 // The timer fires as it would at the ten minutes.
                 Ui.Run(() => typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(timer, new object[] { EventArgs.Empty }));
                 Assert.True(Ui.WaitFor(() => ReadOutput(output, out rate).Length > 0, 10));
-            }
-            finally
-            {
-                Ui.Click(form, "button2_Click");
-                Ui.Close(form);
-                Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", null);
-                File.Delete(output);
-            }
+            });
         }
 
         [Fact]
         public void EnvelopeDataSavesChart2sEnvelope()
         {
-            string file = Path.Combine(Path.GetTempPath(), "radlog-envelope-" + Guid.NewGuid().ToString("N") + ".xml");
             var form = Ui.Start();
             try
             {
@@ -207,27 +205,17 @@ namespace RadLog.Tests
                 Ui.Set(form, "amplitudebuffer", buffer);
                 Ui.Set(form, "amplitudebuffer2", new float[buffer.Length]);
                 Ui.Call(form, "UpdateAudioSeries");
-                var click = SettingsTests.ClickAsync(form, "saveAmplitudeDataToolStripMenuItem_Click");
-                SettingsTests.Answer("Save", file);
-                Assert.True(SettingsTests.Done(click));
                 var saved = new System.Data.DataSet();
-                saved.ReadXml(file);
+                saved.ReadXml(new StringReader(SettingsTests.Export(form, "saveAmplitudeDataToolStripMenuItem_Click")));
                 Assert.Equal(buffer.Select(v => Math.Round((double)v, 6)), saved.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => Math.Round((double)r["Y"], 6)));
             }
-            finally
-            {
-                Ui.Close(form);
-                File.Delete(file);
-            }
+            finally { Ui.Close(form); }
         }
 
         [Fact]
         public void BeaconSoundsAgainWhenStartedWithSendEveryZeroAfterARunWithAPause()
         {
-            string output = TempFile("again");
-            Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", output);
-            var form = StartAudioKit();
-            try
+            WithBeaconOutput("again", (form, output) =>
             {
                 Ui.Run(() =>
                 {
@@ -249,14 +237,7 @@ namespace RadLog.Tests
                 int rate;
                 Assert.True(Ui.WaitFor(() => ReadOutput(output, out rate).Length > 24000, 10));
                 Assert.Contains(ReadOutput(output, out rate), x => x != 0);
-            }
-            finally
-            {
-                Ui.Click(form, "button2_Click");
-                Ui.Close(form);
-                Environment.SetEnvironmentVariable("WINMM_OUTPUT_WAV", null);
-                File.Delete(output);
-            }
+            });
         }
     }
 }

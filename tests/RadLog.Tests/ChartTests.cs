@@ -164,20 +164,6 @@ namespace RadLog.Tests
             finally { Ui.Close(form); }
         }
 
-        // Clicks an export menu item, saves to a new file as the dialog asks and gives what it holds.
-        static string Export(RadLogProfessional.RadLog form, string handler)
-        {
-            string file = Path.Combine(Path.GetTempPath(), "radlog-export-" + Guid.NewGuid().ToString("N") + ".txt");
-            try
-            {
-                var click = SettingsTests.ClickAsync(form, handler);
-                SettingsTests.Answer("Save", file);
-                Assert.True(SettingsTests.Done(click));
-                return File.ReadAllText(file);
-            }
-            finally { File.Delete(file); }
-        }
-
         [Fact]
         public void NotesAndCoincidenceLogExportFromTheLogView()
         {
@@ -188,11 +174,11 @@ namespace RadLog.Tests
                 var datapoint = LogDatapoint(form);
                 var notes = (RichTextBox)Open(form, Ui.Run(() => datapoint.Nodes[3]));
                 Ui.Run(() => { notes.Text = "seen a spike at noon"; });
-                Assert.Contains("seen a spike at noon", Export(form, "exportNotesAsToolStripMenuItem_Click"));
+                Assert.Contains("seen a spike at noon", SettingsTests.Export(form, "exportNotesAsToolStripMenuItem_Click"));
 
                 File.AppendAllText(Path.Combine(Ui.LogPath, "coincidences.txt"), "a coincidence within 1ms\n");
                 Open(form, Node(form, "Coincidences"));
-                Assert.Contains("a coincidence within 1ms", Export(form, "exportCoincidenceLogToolStripMenuItem1_Click"));
+                Assert.Contains("a coincidence within 1ms", SettingsTests.Export(form, "exportCoincidenceLogToolStripMenuItem1_Click"));
             }
             finally { Ui.Close(form); }
         }

@@ -42,6 +42,20 @@ namespace RadLog.Tests
             Assert.True(Ui.WaitFor(() => !dialog.Visible, 10), "dialog still open after " + button);
         }
 
+        // Clicks an export menu item, saves to a new file as the dialog asks and gives what it holds.
+        internal static string Export(object form, string handler)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "radlog-export-" + Guid.NewGuid().ToString("N") + ".txt");
+            try
+            {
+                var click = ClickAsync(form, handler);
+                Answer("Save", file);
+                Assert.True(Done(click));
+                return File.ReadAllText(file);
+            }
+            finally { File.Delete(file); }
+        }
+
         static System.Collections.Generic.IEnumerable<Control> All(Control c)
         {
             foreach (Control k in c.Controls)

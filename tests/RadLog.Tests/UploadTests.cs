@@ -143,8 +143,7 @@ namespace RadLog.Tests
             try
             {
                 UserFtp(form, "localhost", false);
-                Ui.Run(() => Ui.Get<TextBox>(form, "textBox9").Text = "wrong");
-                Ui.Run(() => Ui.Get<TextBox>(form, "textBox1").Text = "i8fail.png");
+                Ui.Run(() => { Ui.Get<TextBox>(form, "textBox9").Text = "wrong"; Ui.Get<TextBox>(form, "textBox1").Text = "i8fail.png"; });
                 int ui = Ui.Run(() => System.Threading.Thread.CurrentThread.ManagedThreadId);
                 var writers = new System.Collections.Concurrent.ConcurrentBag<int>();
                 Ui.Run(() => Ui.Get<RichTextBox>(form, "richTextBox2").TextChanged += (s, e) => writers.Add(System.Threading.Thread.CurrentThread.ManagedThreadId));
