@@ -59,11 +59,10 @@ namespace RadLogProfessional
                     return;
                 }
 
-                backgroundworker2.DoWork += DeleteSharedData_Background;
-                backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
-
                 if (!backgroundworker2.IsBusy)
                 {
+                    backgroundworker2.DoWork += DeleteSharedData_Background;
+                    backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
                     backgroundworker2.RunWorkerAsync();
                 }
             }
@@ -142,11 +141,10 @@ namespace RadLogProfessional
                     return;
                 }
 
-                backgroundworker2.DoWork += SynchroniseSharedWithLog_Background;
-                backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
-
                 if (!backgroundworker2.IsBusy)
                 {
+                    backgroundworker2.DoWork += SynchroniseSharedWithLog_Background;
+                    backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
                     backgroundworker2.RunWorkerAsync();
                 }
             }
@@ -267,7 +265,7 @@ namespace RadLogProfessional
 
         private void deleteDatapointOnSharedToolStripMenuItem_Click(object sender, EventArgs e) //Delete datapoint from shared data.
         {
-            if (treeView2.SelectedNode.Parent == null) return;
+            if (treeView2.SelectedNode == null || treeView2.SelectedNode.Parent == null) return;
 
             if ((treeView2.SelectedNode.Parent.Text != textBox2.Text) && CheckRadLogUser(textBox2.Text, textBox3.Text))
             {
@@ -290,11 +288,10 @@ namespace RadLogProfessional
                     return;
                 }
 
-                backgroundworker2.DoWork += DeleteDatapoint_Background;
-                backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
-
                 if (!backgroundworker2.IsBusy)
                 {
+                    backgroundworker2.DoWork += DeleteDatapoint_Background;
+                    backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
                     backgroundworker2.RunWorkerAsync();
                 }
             }
@@ -355,6 +352,7 @@ namespace RadLogProfessional
         private void copyDataToSharedDataToolStripMenuItem_Click(object sender, EventArgs e) //Copy datapoint to shared data.
         {
             //Establish that only current log datapoints can be moved.
+            if (treeView1.SelectedNode == null) return;
             if (treeView1.SelectedNode.Text == "Current graph")
             {
                 MessageBox.Show("You cannot move the current graph to shared data.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -376,11 +374,10 @@ namespace RadLogProfessional
                     return;
                 }
 
-                backgroundworker2.DoWork += MoveDatapoint_Background;
-                backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
-
                 if (!backgroundworker2.IsBusy)
                 {
+                    backgroundworker2.DoWork += MoveDatapoint_Background;
+                    backgroundworker2.RunWorkerCompleted += backgroundworker2_RunWorkerCompletedAndRefresh;
                     backgroundworker2.RunWorkerAsync();
                 }
             }

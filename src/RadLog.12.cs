@@ -253,9 +253,9 @@ namespace RadLogProfessional
             mrh.ChartType = SeriesChartType.Column;
 
             // The bins are built from the CPM series only, and the other units are derived from
-            // them. Rounding makes the bins start on whole counts.
+            // them. Rounding the minimum down makes the bins start on whole counts at or below it.
             double maxval = Math.Round(radChart.Series["CPM"].Points.FindMaxByValue().YValues[0]); //get max y value
-            double minval = Math.Round(radChart.Series["CPM"].Points.FindMinByValue().YValues[0]); //get min y value
+            double minval = Math.Floor(radChart.Series["CPM"].Points.FindMinByValue().YValues[0]); //get min y value
             double binsize = 1;
             double range = maxval - minval;
             int k = 0;

@@ -22,11 +22,12 @@ namespace RadLogProfessional
         /// because their index 0 entries are read here.
         /// </summary>
         private void CreateAudioChart() {
-			// Clearing first lets this method run again; adding "Main graph" or "Legend" a second
-			// time would otherwise fail on the duplicate name.
+			// Clearing first lets this method run again; adding "Main graph", "Legend" or the title
+			// a second time would otherwise fail on the duplicate name.
 			chart2.ChartAreas.Clear();
 			chart2.Legends.Clear();
 			chart2.Series.Clear();
+			chart2.Titles.Clear();
             chart2.ChartAreas.Add("Main graph");
             chart2.Legends.Add("Legend");
             chart2.Titles.Add("Audio pulse analysis");
@@ -147,6 +148,7 @@ namespace RadLogProfessional
 
         private void audioButton_CheckedChanged(object sender, EventArgs e)
         {
+            if (!audioButton.Checked) return;
             label30.Visible = true;
             pictureBox1.Visible = true;
             // 4 is the kit type value stored for the audio interface. It is saved at once so the
@@ -274,10 +276,6 @@ namespace RadLogProfessional
             savegraph.Filter = "XML file|*.xml";
             savegraph.Title = "Save an xml file";
             savegraph.ShowDialog();
-            // This cast runs before the cancel check and outside the try, so
-            // splitContainer1.Panel2 must hold a Chart as its first control whenever this menu
-            // item is used, even when the dialog is then cancelled.
-            Chart longtermChart = (Chart)splitContainer1.Panel2.Controls[0];
             if (savegraph.FileName != "")
             {
                 FileStream fs = (FileStream)savegraph.OpenFile();
@@ -288,6 +286,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart longtermChart = (Chart)splitContainer1.Panel2.Controls[0];
                             // The series name is the comboBox3 selection plus " mean", so a
                             // selection of "X" reads the series "X mean"; the chart must hold a
                             // series with exactly that name.
@@ -313,7 +312,6 @@ namespace RadLogProfessional
             savegraph.Filter = "XML file|*.xml";
             savegraph.Title = "Save an xml file";
             savegraph.ShowDialog();
-            Chart longtermChart = (Chart)splitContainer1.Panel2.Controls[0];
             if (savegraph.FileName != "")
             {
                 FileStream fs = (FileStream)savegraph.OpenFile();
@@ -323,6 +321,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart longtermChart = (Chart)splitContainer1.Panel2.Controls[0];
                             // A comboBox3 selection of "X" reads the series "X max".
                             DataSet ds = longtermChart.DataManipulator.ExportSeriesValues(comboBox3.SelectedItem.ToString() + " max");
                             ds.WriteXml(fs, XmlWriteMode.WriteSchema);
@@ -344,7 +343,6 @@ namespace RadLogProfessional
             savegraph.Filter = "XML file|*.xml";
             savegraph.Title = "Save an xml file";
             savegraph.ShowDialog();
-            Chart longtermChart = (Chart)splitContainer1.Panel2.Controls[0];
             if (savegraph.FileName != "")
             {
                 FileStream fs = (FileStream)savegraph.OpenFile();
@@ -354,6 +352,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart longtermChart = (Chart)splitContainer1.Panel2.Controls[0];
                             // A comboBox3 selection of "X" reads the series "X min".
                             DataSet ds = longtermChart.DataManipulator.ExportSeriesValues(comboBox3.SelectedItem.ToString() + " min");
                             ds.WriteXml(fs, XmlWriteMode.WriteSchema);
@@ -603,7 +602,6 @@ namespace RadLogProfessional
             savegraph.Filter = "XML file|*.xml";
             savegraph.Title = "Save an xml file";
             savegraph.ShowDialog();
-            Chart distributionplot = (Chart)splitContainer1.Panel2.Controls[0];
             if (savegraph.FileName != "")
             {
                 FileStream fs = (FileStream)savegraph.OpenFile();
@@ -613,6 +611,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart distributionplot = (Chart)splitContainer1.Panel2.Controls[0];
                             // Unlike the mean, max and min exports, this series name is the
                             // comboBox3 selection with no suffix.
                             DataSet ds = distributionplot.DataManipulator.ExportSeriesValues(comboBox3.SelectedItem.ToString());
@@ -671,7 +670,6 @@ namespace RadLogProfessional
             savegraph.Filter = "XML file|*.xml";
             savegraph.Title = "Save an xml file";
             savegraph.ShowDialog();
-            Chart longtermChart = (Chart)splitContainer2.Panel2.Controls[0];
             if (savegraph.FileName != "")
             {
                 FileStream fs = (FileStream)savegraph.OpenFile();
@@ -681,6 +679,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart longtermChart = (Chart)splitContainer2.Panel2.Controls[0];
                             // A comboBox2 selection of "X" reads the series "X mean" from the
                             // shared chart.
                             DataSet ds = longtermChart.DataManipulator.ExportSeriesValues(comboBox2.SelectedItem.ToString() + " mean");
@@ -703,7 +702,6 @@ namespace RadLogProfessional
             savegraph.Filter = "XML file|*.xml";
             savegraph.Title = "Save an xml file";
             savegraph.ShowDialog();
-            Chart longtermChart = (Chart)splitContainer2.Panel2.Controls[0];
             if (savegraph.FileName != "")
             {
                 FileStream fs = (FileStream)savegraph.OpenFile();
@@ -713,6 +711,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart longtermChart = (Chart)splitContainer2.Panel2.Controls[0];
                             // A comboBox2 selection of "X" reads the series "X max" from the
                             // shared chart.
                             DataSet ds = longtermChart.DataManipulator.ExportSeriesValues(comboBox2.SelectedItem.ToString() + " max");

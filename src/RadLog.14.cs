@@ -475,9 +475,10 @@ namespace RadLogProfessional
                 // Sends one bit per period, least significant bit first. A 0 bit flips outbit and
                 // a 1 bit keeps it, so the tone changes only on zeros.
                 int num1 = (int)this.buffered_data[this.data_pointer] >> this.bit_pointer & 1;
-                // Bytes equal to 126 skip the stuffing count. The counter is held at 6 and outbit
-                // is set straight from the source bit.
-                if ((int)this.buffered_data[this.data_pointer] != 126)
+                // The 48 flag bytes (126) at each end of a frame skip the stuffing count, and a
+                // payload byte of 126 does not. The counter is held at 6 and a 0 bit still flips
+                // outbit, so flags are NRZI-encoded like the rest.
+                if (this.data_pointer >= 48 && this.data_pointer < this.buffered_data.Length - 48)
                 {
                     if (num1 == 0)
                     {
@@ -490,7 +491,8 @@ namespace RadLogProfessional
                 else
                 {
                     this.stuff_counter = 6;
-                    this.outbit = num1 == 0 ? 0 : 1;
+                    if (num1 == 0)
+                        this.outbit ^= 1;
                 }
                 // When the count of consecutive ones reaches zero, an extra flip is sent and the
                 // bit pointer does not move, so the same source bit is read again on the next

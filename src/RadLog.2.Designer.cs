@@ -18,8 +18,6 @@ namespace RadLogProfessional
             ProfileSaveDialog.Title = "Save an xml file";
             ProfileSaveDialog.ShowDialog();
 
-            Chart chart = (Chart)splitContainer2.Panel2.Controls[0];
-
             // If the file name is not an empty string open it for saving.
             if (ProfileSaveDialog.FileName != "")
             {
@@ -31,6 +29,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart chart = (Chart)splitContainer2.Panel2.Controls[0];
                             ds = chart.DataManipulator.ExportSeriesValues(comboBox2.SelectedItem.ToString() + " min");
                             ds.WriteXml(fs, XmlWriteMode.WriteSchema);
                             SendMessage("Exported graph data to xml file from long term log on shared");
@@ -55,8 +54,6 @@ namespace RadLogProfessional
             ProfileSaveDialog.Title = "Save an xml file";
             ProfileSaveDialog.ShowDialog();
 
-            Chart chart = (Chart)splitContainer2.Panel2.Controls[0];
-
 
             // If the file name is not an empty string open it for saving.
             if (ProfileSaveDialog.FileName != "")
@@ -69,6 +66,7 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            Chart chart = (Chart)splitContainer2.Panel2.Controls[0];
                             ds = chart.DataManipulator.ExportSeriesValues(comboBox2.SelectedItem.ToString());
                             ds.WriteXml(fs, XmlWriteMode.WriteSchema);
                             SendMessage("Exported distribution plot data");
@@ -766,7 +764,7 @@ namespace RadLogProfessional
             DateTime timestamp;
             String thestationcall;
             String thefilename;
-            SftpClient fsclient;
+            SftpClient fsclient = null;
 
             try
             {
@@ -804,6 +802,7 @@ namespace RadLogProfessional
             catch (Exception ex)
             {
                 SendMessage("Failed to save station synopsis on shared data : " + ex.Message);
+                if (fsclient != null) fsclient.Dispose();
                 if (System.IO.File.Exists(path + "\\temp.txt"))
                 {
                     System.IO.File.Delete(path + "\\temp.txt");

@@ -30,7 +30,7 @@ namespace RadLogProfessional
             MailMessage mail = new MailMessage();
 
             mail.From = new MailAddress("radlog-alerts@radmon.org");
-            var recipients = textBox11.Text.Split(';');
+            var recipients = textBox11.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string recipient in recipients)
             {
                 mail.To.Add(recipient);
@@ -77,6 +77,11 @@ namespace RadLogProfessional
             {
 				client.SendAsync(mail, null);
             }
+            else
+            {
+                client.Dispose();
+                mail.Dispose();
+            }
         }
 
         private delegate void AddToChartCallback(System.DateTime datetime, float number);
@@ -106,7 +111,7 @@ namespace RadLogProfessional
 
 
                 DateTime firstdatetime = (DateTime.FromOADate(chart1.Series["CPM"].Points[0].XValue));
-                TimeSpan delta = datetime.Subtract(firstdatetime);
+                TimeSpan delta = timeinLocalTZ.Subtract(firstdatetime);
 
 
                 DateTime mintime = DateTime.FromOADate(chart1.Series["CPM"].Points[0].XValue);
@@ -571,7 +576,7 @@ namespace RadLogProfessional
                 if ((MessageBox.Show("Are you sure you want to update your station description?", "Confirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.OK))
                 {
                     WebRequest request2 = WebRequest.Create("https://radmon.org/radmon.php?user=" + textBox2.Text +
-                        "&password=" + textBox3.Text + "&function=updatedescription&description=" + textBox6.Text);
+                        "&password=" + textBox3.Text + "&function=updatedescription&description=" + Uri.EscapeDataString(textBox6.Text));
                     request2.Timeout = 15000;
                     // tidy up after using
                     try
@@ -717,6 +722,7 @@ namespace RadLogProfessional
 
         private void radioButton1_CheckedChanged(object sender, System.EventArgs e)
         {
+            if (!usbaudioButton.Checked) return;
             label30.Visible = true;
             pictureBox1.Visible = true;
             Settings.Default["kittype"] = 3;
@@ -736,7 +742,7 @@ namespace RadLogProfessional
                 if ((MessageBox.Show("Are you sure you want to update your location?", "Confirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.OK))
                 {
                     WebRequest request2 = WebRequest.Create("https://radmon.org/radmon.php?user=" + textBox2.Text +
-                        "&password=" + textBox3.Text + "&function=updatelocation&location=" + textBox7.Text);
+                        "&password=" + textBox3.Text + "&function=updatelocation&location=" + Uri.EscapeDataString(textBox7.Text));
                     request2.Timeout = 15000;
                     try
                     {

@@ -35,6 +35,7 @@ namespace RadLogProfessional
 
             string datastamp = lognow.Year.ToString("0000") + lognow.Month.ToString("00") + lognow.Day.ToString("00") + " " + lognow.Hour.ToString("00") + lognow.Minute.ToString("00") + lognow.Second.ToString("00");
             string datapointname = "RadLog " + datastamp;
+            SftpClient sftp_client = null;
 
             try
             {
@@ -42,7 +43,7 @@ namespace RadLogProfessional
 				{
 					Settings.Default[ "sharedata" ] = false;
 					Settings.Default.Save();
-					checkBox11.Checked = false;
+					Invoke(new MethodInvoker(delegate { checkBox11.Checked = false; }));
 					return;
 				}
 				if (!CheckRadLogUser(textBox2.Text, textBox3.Text))
@@ -51,7 +52,7 @@ namespace RadLogProfessional
 					return;
 				}
 
-				SftpClient sftp_client = new SftpClient(EncryptDecrypt(SharedDataHost(), 213893473), SFTP_port_shareddata, EncryptDecrypt(SharedDataUser(), 628974474), EncryptDecrypt(SharedDataPassword(), 829734296));
+				sftp_client = new SftpClient(EncryptDecrypt(SharedDataHost(), 213893473), SFTP_port_shareddata, EncryptDecrypt(SharedDataUser(), 628974474), EncryptDecrypt(SharedDataPassword(), 829734296));
 				sftp_client.Connect();
 
 				CreateUserOnShared(sftp_client, textBox2.Text);
@@ -212,6 +213,7 @@ namespace RadLogProfessional
             catch (Exception f)
             {
                 SendMessage("Error in shared log upload: " + f.Message);
+                if (sftp_client != null) sftp_client.Dispose();
             }
         }
 
@@ -550,14 +552,14 @@ namespace RadLogProfessional
         {
             try
             {
-                Stream localFile = File.OpenRead(filepathtoupload);
+                using (Stream localFile = File.OpenRead(filepathtoupload))
                 using (SftpClient client = new SftpClient(ftpAddress, SFTP_port, username, EncryptDecrypt(password, 829734296)))
                 {
                     client.Connect();
                     client.UploadFile(localFile, savefilename);
                     client.Disconnect();
+                    localFile.Close();
                 }
-                localFile.Close();
                 return true;
             }
             catch (Exception ex)
@@ -572,9 +574,11 @@ namespace RadLogProfessional
         {
             try
             {
-                Stream localFile = File.OpenRead(filepathtoupload);
-                sftp_client.UploadFile(localFile, savefilename);
-                localFile.Close();
+                using (Stream localFile = File.OpenRead(filepathtoupload))
+                {
+                    sftp_client.UploadFile(localFile, savefilename);
+                    localFile.Close();
+                }
                 return true;
             }
             catch (Exception ex)
@@ -821,6 +825,7 @@ namespace RadLogProfessional
                 request.KeepAlive = false;
                 request.Credentials = new NetworkCredential(username, password);
                 FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+                response.Close();
                 return true;
             }
             catch (Exception ex)

@@ -232,8 +232,11 @@ namespace RadLogProfessional
             catch (Exception exception)
             {
                 SendMessage("Error converting graph to image: " + exception.Message);
-                bitmap.Dispose();
                 return false;
+            }
+            finally
+            {
+                bitmap.Dispose();
             }
         }
 

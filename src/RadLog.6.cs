@@ -103,6 +103,7 @@ namespace RadLogProfessional
                 
                 //also save distribution plot as image
                 saveChartImageInRadLogFolder(distribution, "distributiongraph.png");
+                distribution.Dispose();
             }
             catch(Exception ex)
             {
@@ -203,6 +204,7 @@ namespace RadLogProfessional
             catch (Exception ex)
             {
                 SendMessage("Error appending data to long term trend graph: " + ex.Message);
+                longterm.Dispose();
                 return;
             }
 
@@ -233,6 +235,7 @@ namespace RadLogProfessional
             catch(Exception ex)
             {
                 SendMessage("Error adding to long term trend logfile: " + ex.Message);
+                longterm.Dispose();
                 return;
             }
 
@@ -465,6 +468,7 @@ namespace RadLogProfessional
                     SendMessage("Error adding to long term trend summary log file: " + ex.Message);
                     // Returning here skips the station info file, the tree node and both uploads
                     // for this tick.
+                    longterm.Dispose();
                     return;
                 }
 
@@ -567,6 +571,7 @@ namespace RadLogProfessional
             {
 
                 SendMessage("Error calculating/creating trend report: " + ex.Message);
+                longterm.Dispose();
                 return;
             }
 

@@ -201,9 +201,6 @@ namespace RadLogProfessional
             savefiledialog.Title = "Save an xml file";
             savefiledialog.ShowDialog();
 
-            // create a reference to the chart object on the splitcontainer
-            Chart tmp = (Chart)this.splitContainer1.Panel2.Controls[0];
-
             // If the file name is not an empty string
             if (savefiledialog.FileName != "")
             {
@@ -216,6 +213,8 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            // create a reference to the chart object on the splitcontainer
+                            Chart tmp = (Chart)this.splitContainer1.Panel2.Controls[0];
                             // The exported series is named after the unit chosen in comboBox3, for
                             // example "CPM".
                             DataSet ds = tmp.DataManipulator.ExportSeriesValues(comboBox3.SelectedItem.ToString());
@@ -563,13 +562,12 @@ namespace RadLogProfessional
             // and report the error until the worker puts the result in place.
             splitContainer2.Panel2.Controls.Add(lbl);
 
-            // The handler is added on every click, even when the worker is busy and RunWorkerAsync
-            // is skipped. Every subscription still attached runs on the worker's next start.
-            this.backgroundworker2.DoWork += this.SharedTree2Display_Background;
-
             // if the background worker is not active then run it
             if (!this.backgroundworker2.IsBusy)
             {
+                // The handler is added only for a run that starts, so a click while the worker
+                // is busy leaves nothing attached for its next start.
+                this.backgroundworker2.DoWork += this.SharedTree2Display_Background;
                 // backgroundworker2 is shared by both trees and by the start-up sync, so a click
                 // while it runs only reports a message. donebackgroundinit tells which of the two
                 // messages applies.
@@ -619,11 +617,10 @@ namespace RadLogProfessional
 
             // The local tree uses the same worker as the shared tree, so a local load cannot start
             // while a shared download is running.
-            this.backgroundworker2.DoWork += this.SharedTree1Display_Background;
-
             // if the background worker is not active then run it
             if (!this.backgroundworker2.IsBusy)
             {
+                this.backgroundworker2.DoWork += this.SharedTree1Display_Background;
                 this.backgroundworker2.RunWorkerAsync();
             }
             else
@@ -647,14 +644,13 @@ namespace RadLogProfessional
         /// </summary>
         void refreshTimer_Tick(object sender, EventArgs e)
         {
-            // UpdateView_Background and restoreTreeView2State each detach themselves when they
-            // run, so every refresh consumes one subscription of each.
-            backgroundworker4.DoWork += this.UpdateView_Background;
-            backgroundworker4.RunWorkerCompleted += this.restoreTreeView2State;
-
             // Check if download process is busy and if so dont do another refresh until its done
             if (!this.backgroundworker4.IsBusy && !this.backgroundworker2.IsBusy)
             {
+                // UpdateView_Background and restoreTreeView2State each detach themselves when they
+                // run, so every refresh consumes one subscription of each.
+                backgroundworker4.DoWork += this.UpdateView_Background;
+                backgroundworker4.RunWorkerCompleted += this.restoreTreeView2State;
                 // The tick is skipped while either worker runs, so a refresh never overlaps the
                 // start-up sync or a tree download.
                 this.backgroundworker4.RunWorkerAsync();
@@ -750,9 +746,6 @@ namespace RadLogProfessional
             savefiledialog.Title = "Save an xml file";
             savefiledialog.ShowDialog();
 
-            // create a reference to the chart object on the splitcontainer
-            Chart tmp = (Chart)this.splitContainer2.Panel2.Controls[0];
-
             // If the file name is not an empty string
             if (savefiledialog.FileName != "")
             {
@@ -765,6 +758,8 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            // create a reference to the chart object on the splitcontainer
+                            Chart tmp = (Chart)this.splitContainer2.Panel2.Controls[0];
                             // The series name comes from comboBox2, the shared-view unit selector.
                             DataSet ds = tmp.DataManipulator.ExportSeriesValues(comboBox2.SelectedItem.ToString());
                             ds.WriteXml(fs, System.Data.XmlWriteMode.WriteSchema);
@@ -794,9 +789,6 @@ namespace RadLogProfessional
             savefiledialog.Title = "Save an xml file";
             savefiledialog.ShowDialog();
 
-            // create a reference to the chart object on the splitcontainer
-            Chart tmp = (Chart)this.splitContainer2.Panel2.Controls[0];
-
             // If the file name is not an empty string
             if (savefiledialog.FileName != "")
             {
@@ -809,6 +801,8 @@ namespace RadLogProfessional
                     case 1:
                         try
                         {
+                            // create a reference to the chart object on the splitcontainer
+                            Chart tmp = (Chart)this.splitContainer2.Panel2.Controls[0];
                             // The shared average series has the same naming, for example "mR/hr
                             // average".
                             DataSet ds = tmp.DataManipulator.ExportSeriesValues(comboBox2.SelectedItem.ToString() + " average");

@@ -1879,7 +1879,7 @@ namespace RadLogProfessional
             button13.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             button13.BackColor = SystemColors.Control;
             button13.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            button13.Location = new Point(703, 751);
+            button13.Location = new Point(680, 365);
             button13.Name = "button13";
             button13.Size = new Size(59, 23);
             button13.TabIndex = 1;

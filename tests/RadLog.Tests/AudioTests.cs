@@ -208,6 +208,9 @@ namespace RadLog.Tests
                 var saved = new System.Data.DataSet();
                 saved.ReadXml(new StringReader(SettingsTests.Export(form, "saveAmplitudeDataToolStripMenuItem_Click")));
                 Assert.Equal(buffer.Select(v => Math.Round((double)v, 6)), saved.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => Math.Round((double)r["Y"], 6)));
+                // Built again, chart2 keeps one title.
+                Ui.Call(form, "CreateAudioChart");
+                Assert.Single(Ui.Run(() => Ui.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(form, "chart2").Titles.ToList()));
             }
             finally { Ui.Close(form); }
         }
@@ -237,6 +240,65 @@ namespace RadLog.Tests
                 int rate;
                 Assert.True(Ui.WaitFor(() => ReadOutput(output, out rate).Length > 24000, 10));
                 Assert.Contains(ReadOutput(output, out rate), x => x != 0);
+            });
+        }
+
+        [Fact]
+        public void OnlyTheCheckedInterfaceIsSelected()
+        {
+            var form = Ui.Start();
+            try
+            {
+                Func<string> messages = () => Ui.Get<RichTextBox>(form, "richTextBox2").Text;
+                foreach (string audio in new[] { "audioButton", "usbaudioButton" })
+                {
+                    int before = Ui.Run(() => { Ui.Get<RadioButton>(form, audio).Checked = true; return messages().Length; });
+                    Ui.Run(() => Ui.Get<RadioButton>(form, "kitButton").Checked = true);
+                    string after = Ui.Run(() => messages().Substring(before));
+                    Assert.Contains("Kit with serial interface selected.", after);
+                    Assert.DoesNotContain("Audio interface selected.", after);
+                    Assert.DoesNotContain("serial-audio interface selected.", after);
+                    Assert.Equal(0, Ui.Run(() => RadLogProfessional.Properties.Settings.Default.kittype));
+                }
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void PacketBeaconSendsItsFlagsNrziEncoded()
+        {
+            WithBeaconOutput("packet", (form, output) =>
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(form, "checkBox28").Checked = true;                 // Beacon mode
+                    Ui.Get<RadioButton>(form, "radioButton3").Checked = true;            // APRS packet mode
+                });
+                Ui.Click(form, "button1_Click");
+                int rate;
+                const int Bits = 48 * 8;                                                    // the flags before the frame
+                Assert.True(Ui.WaitFor(() => ReadOutput(output, out rate).Length > Bits * 40, 10));
+                float[] a = ReadOutput(output, out rate);
+                // The tone of each 1200 baud bit: the nearer of 1200 and 2200 Hz.
+                Func<int, double, double> power = (bit, hz) =>
+                {
+                    double re = 0, im = 0;
+                    for (int i = bit * rate / 1200 + 4; i < (bit + 1) * rate / 1200 - 4; i++)
+                    {
+                        re += a[i] * Math.Cos(2 * Math.PI * hz * i / rate);
+                        im += a[i] * Math.Sin(2 * Math.PI * hz * i / rate);
+                    }
+                    return re * re + im * im;
+                };
+                var runs = new System.Collections.Generic.List<int> { 1 };
+                for (int bit = 1; bit < Bits; bit++)
+                {
+                    if ((power(bit, 1200) > power(bit, 2200)) == (power(bit - 1, 1200) > power(bit - 1, 2200))) runs[runs.Count - 1]++;
+                    else runs.Add(1);
+                }
+                // 01111110 sent least significant bit first, each 0 a change of tone: seven bits
+                // of one tone, then one of the other.
+                Assert.Equal(new[] { 1, 7 }, runs.Skip(1).Take(runs.Count - 2).Distinct().OrderBy(n => n));
             });
         }
     }

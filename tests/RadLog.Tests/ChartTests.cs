@@ -182,5 +182,50 @@ namespace RadLog.Tests
             }
             finally { Ui.Close(form); }
         }
+
+        [Fact]
+        public void ReadingsShownInLocalTimeStayForTheWholeWindow()
+        {
+            var form = Ui.Start();
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT+5");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(form, "checkBox19").Checked = false;            // local time axis
+                    Ui.Get<NumericUpDown>(form, "numericUpDown5").Value = 1;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown6").Value = 0;
+                });
+                AddReadings(form, 10f, 11f, 12f, 13f, 14f, 15f);
+                Assert.Equal(6, Ui.Run(() => Ui.Get<Chart>(form, "chart1").Series["CPM"].Points.Count));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", null);
+                TimeZoneInfo.ClearCachedData();
+                Ui.Close(form);
+            }
+        }
+
+        [Fact]
+        public void DataExportsOfViewsWithoutAChartCancelQuietly()
+        {
+            var form = Ui.Start();
+            try
+            {
+                // The log view shows a datapoint's notes; the shared view shows no chart.
+                Ui.Run(() => { Ui.Get<TabControl>(form, "tabControl1").SelectedTab = Ui.Get<TabPage>(form, "tabPage3"); });
+                var datapoint = LogDatapoint(form);
+                Assert.IsType<RichTextBox>(Open(form, Ui.Run(() => datapoint.Nodes[3])));
+                foreach (string handler in new[] { "exportDataToolStripMenuItem_Click", "exportCPMDataToolStripMenuItem1_Click", "exportMovingAverageDataToolStripMenuItem2_Click" })
+                {
+                    var click = SettingsTests.ClickAsync(form, handler);
+                    SettingsTests.Answer("Cancel");
+                    Assert.True(SettingsTests.Done(click), handler);
+                }
+            }
+            finally { Ui.Close(form); }
+        }
     }
 }

@@ -149,7 +149,7 @@ namespace RadLog.Tests
             try
             {
                 SetChecked(form, "checkBox10", false);
-                SetText(form, "textBox11", to);
+                SetText(form, "textBox11", to + ";");   // a list that ends with its separator
                 string file = Path.Combine(Ui.LogPath, "alertsandwarnings.txt");
                 Submit(form, 70);
                 Assert.Contains(", Warning, 70.000 CPM", File.ReadAllText(file));
@@ -255,6 +255,26 @@ namespace RadLog.Tests
                 Assert.Equal(new[] { prefix + "deleteuserdatahours&hours=5", prefix + "deleteuseralerthours&hours=6", prefix + "deleteuserdatahoursabove&hours=7&cpm=250" },
                     File.ReadAllLines(Path.Combine(Web, "requests.log")).Where(l => l.StartsWith(prefix)).ToArray());
                 Assert.DoesNotContain("Error deleting", Messages(form));
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void DescriptionAndLocationReachTheServerAsTyped()
+        {
+            string user = NewAccount("pw");
+            var form = Ui.Start();
+            try
+            {
+                SetText(form, "textBox2", user);
+                SetText(form, "textBox3", "pw");
+                SetText(form, "textBox6", "GM tube #2 & SBM-20 + lead");
+                SetText(form, "textBox7", "Hill & Dale #4 + shed");
+                Assert.Single(ClickAnswering(form, "button5_Click", DialogResult.OK));
+                Assert.Single(ClickAnswering(form, "button9_Click", DialogResult.OK));
+                var settings = File.ReadAllLines(Path.Combine(Web, user, "settings.txt"));
+                Assert.Contains("description=GM tube #2 & SBM-20 + lead", settings);
+                Assert.Contains("location=Hill & Dale #4 + shed", settings);
             }
             finally { Ui.Close(form); }
         }

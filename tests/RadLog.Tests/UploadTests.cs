@@ -267,5 +267,38 @@ namespace RadLog.Tests
             }
             finally { Ui.Close(form); }
         }
+
+        [Fact]
+        public void SharedActionConfirmedWhileTheWorkerIsBusyIsNotRunLater()
+        {
+            string user = NewStation();
+            var form = StartAs(user);
+            try
+            {
+                DateTime lognow = LogTick(form);
+                Ui.Run(() => { var t = Ui.Get<TreeView>(form, "treeView1"); t.SelectedNode = t.Nodes.Cast<TreeNode>().Single(n => n.Text == lognow.ToString()); });
+                RunSharedJob(form, "MoveDatapoint_Background");
+                Assert.True(Directory.Exists(Path.Combine(Shared, user)));
+
+                // "Clear shared data" confirmed while backgroundworker2 is busy.
+                var bw = Ui.Get<BackgroundWorker>(form, "backgroundworker2");
+                var release = new System.Threading.ManualResetEvent(false);
+                DoWorkEventHandler busy = null;
+                busy = (s, e) => { bw.DoWork -= busy; release.WaitOne(); };
+                Ui.Run(() => { bw.DoWork += busy; bw.RunWorkerAsync(); });
+                var click = SettingsTests.ClickAsync(form, "button14_Click");
+                SettingsTests.Answer("OK");
+                Assert.True(SettingsTests.Done(click));
+                release.Set();
+                Assert.True(Idle(form, "backgroundworker2") && Idle(form, "backgroundworker4"));
+
+                // The worker's next run leaves the shared data as it was.
+                Ui.Run(() => bw.RunWorkerAsync());
+                Assert.True(Idle(form, "backgroundworker2") && Idle(form, "backgroundworker4"));
+                Assert.Equal(new[] { Stamp(lognow) }, Lines(Path.Combine(Shared, user, "datapointlist.txt")));
+                RunSharedJob(form, "DeleteSharedData_Background");
+            }
+            finally { Ui.Close(form); }
+        }
     }
 }
