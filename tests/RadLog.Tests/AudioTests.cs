@@ -290,10 +290,11 @@ namespace RadLog.Tests
                     }
                     return re * re + im * im;
                 };
+                bool[] low = Enumerable.Range(0, Bits).Select(bit => power(bit, 1200) > power(bit, 2200)).ToArray();
                 var runs = new System.Collections.Generic.List<int> { 1 };
                 for (int bit = 1; bit < Bits; bit++)
                 {
-                    if ((power(bit, 1200) > power(bit, 2200)) == (power(bit - 1, 1200) > power(bit - 1, 2200))) runs[runs.Count - 1]++;
+                    if (low[bit] == low[bit - 1]) runs[runs.Count - 1]++;
                     else runs.Add(1);
                 }
                 // 01111110 sent least significant bit first, each 0 a change of tone: seven bits
