@@ -34,7 +34,7 @@ namespace RadLogProfessional
             this.comboBox10.Items.Clear();
             this.comboBox10.Items.AddRange((object[])SerialPort.GetPortNames());
         }
-        private void radioButton1_CheckedChanged_1(object sender, EventArgs e)
+        private void radioButton1_CheckedChanged(object sender, EventArgs e)
         {
             if (this.radioButton1.Checked)
             {
@@ -88,7 +88,7 @@ namespace RadLogProfessional
             else
                 this.cw_provider.Baud = 1200.0;
         }
-        private void checkBox29_CheckedChanged_1(object sender, EventArgs e)
+        private void checkBox29_CheckedChanged(object sender, EventArgs e)
         {
             if (this.cw_provider == null)
                 return;

@@ -65,10 +65,6 @@ namespace RadLogProfessional
         private TabPage tabPage2;
         private TabPage tabPage3;
         private TabPage tabPage4;
-        /// <summary>
-        /// Its CheckedChanged is wired to radioButton1_CheckedChanged, while radioButton1 on the
-        /// Radio tab uses radioButton1_CheckedChanged_1.
-        /// </summary>
         private RadioButton usbaudioButton;
         /// <summary>
         /// Starts checked and hidden, so the user cannot untick it on the form.
@@ -1521,7 +1517,7 @@ namespace RadLogProfessional
             usbaudioButton.TabIndex = 47;
             usbaudioButton.Text = "Kit with USB serial-audio lead";
             usbaudioButton.UseVisualStyleBackColor = true;
-            usbaudioButton.CheckedChanged += new EventHandler(radioButton1_CheckedChanged);
+            usbaudioButton.CheckedChanged += new EventHandler(usbaudioButton_CheckedChanged);
             // 
             // tabPage2
             // 
@@ -3373,7 +3369,7 @@ namespace RadLogProfessional
             checkBox29.Text = "Send test packet '123456789'";
             checkBox29.UseVisualStyleBackColor = true;
             checkBox29.Visible = false;
-            checkBox29.CheckedChanged += new EventHandler(checkBox29_CheckedChanged_1);
+            checkBox29.CheckedChanged += new EventHandler(checkBox29_CheckedChanged);
             // 
             // label79
             // 
@@ -3415,7 +3411,7 @@ namespace RadLogProfessional
             radioButton2.Text = "QRSS mode";
             radioButton2.UseVisualStyleBackColor = true;
             radioButton2.CheckedChanged += new EventHandler(radioButton2_CheckedChanged);
-            radioButton2.CheckedChanged += new EventHandler(checkBox29_CheckedChanged);
+            radioButton2.CheckedChanged += new EventHandler(radioButton2_QRSSModeChanged);
             // 
             // radioButton1
             // 
@@ -3428,7 +3424,7 @@ namespace RadLogProfessional
             radioButton1.TabStop = true;
             radioButton1.Text = "CW mode";
             radioButton1.UseVisualStyleBackColor = true;
-            radioButton1.CheckedChanged += new EventHandler(radioButton1_CheckedChanged_1);
+            radioButton1.CheckedChanged += new EventHandler(radioButton1_CheckedChanged);
             // 
             // comboBox11
             // 

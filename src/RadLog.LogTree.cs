@@ -567,7 +567,7 @@ namespace RadLogProfessional
             {
                 // The handler is added only for a run that starts, so a click while the worker
                 // is busy leaves nothing attached for its next start.
-                this.backgroundworker2.DoWork += this.SharedTree2Display_Background;
+                this.backgroundworker2.DoWork += this.SharedTreeDisplay_Background;
                 // backgroundworker2 is shared by both trees and by the start-up sync, so a click
                 // while it runs only reports a message. donebackgroundinit tells which of the two
                 // messages applies.
@@ -620,7 +620,7 @@ namespace RadLogProfessional
             // if the background worker is not active then run it
             if (!this.backgroundworker2.IsBusy)
             {
-                this.backgroundworker2.DoWork += this.SharedTree1Display_Background;
+                this.backgroundworker2.DoWork += this.LogTreeDisplay_Background;
                 this.backgroundworker2.RunWorkerAsync();
             }
             else

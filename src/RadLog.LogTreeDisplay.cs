@@ -23,12 +23,12 @@ namespace RadLogProfessional
         /// through Invoke. Each branch reports its own failure through SendMessage instead of
         /// letting it escape the worker.
         /// </summary>
-        private void SharedTree1Display_Background(object sender, DoWorkEventArgs e)
+        private void LogTreeDisplay_Background(object sender, DoWorkEventArgs e)
         {
             // The handler removes itself from backgroundworker2.DoWork on entry, so the worker can
             // be pointed at a different handler for its next run. If it stayed attached, every
             // later RunWorkerAsync would also run this display code.
-            backgroundworker2.DoWork -= new DoWorkEventHandler(SharedTree1Display_Background);
+            backgroundworker2.DoWork -= new DoWorkEventHandler(LogTreeDisplay_Background);
 
             //
             // Get the selected item

@@ -81,7 +81,7 @@ namespace RadLogProfessional
                 File.Delete(path + "\\intervaldata.txt");
                 // intervaldata.txt sits in the log root, not in the dated folder, and only ever
                 // holds the most recent interval.
-                WriteTextFileFronDataTable(dt.Tables[0], path + "\\intervaldata.txt");
+                WriteTextFileFromDataTable(dt.Tables[0], path + "\\intervaldata.txt");
                 SendMessage("Exported interval log.");
             }
             catch(Exception ex)

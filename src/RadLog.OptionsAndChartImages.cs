@@ -249,7 +249,7 @@ namespace RadLogProfessional
         /// non-null value, plus two spaces. For a header "CPM" with values "12" and "1234", the
         /// width is 4 and each cell is padded to 6.
         /// </summary>
-        private static void WriteTextFileFronDataTable(DataTable dt, string outputFilePath)
+        private static void WriteTextFileFromDataTable(DataTable dt, string outputFilePath)
         {
             int[] maxLengths = new int[dt.Columns.Count];
             for (int i = 0; i < dt.Columns.Count; i++)

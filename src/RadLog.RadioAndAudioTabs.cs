@@ -583,7 +583,7 @@ namespace RadLogProfessional
             }
         }
 
-        private void checkBox29_CheckedChanged(object sender, EventArgs e)
+        private void radioButton2_QRSSModeChanged(object sender, EventArgs e)
         {
 
             if (radioButton2.Checked)

@@ -720,7 +720,7 @@ namespace RadLogProfessional
         }
 
 
-        private void radioButton1_CheckedChanged(object sender, System.EventArgs e)
+        private void usbaudioButton_CheckedChanged(object sender, System.EventArgs e)
         {
             if (!usbaudioButton.Checked) return;
             label30.Visible = true;

@@ -25,13 +25,13 @@ namespace RadLogProfessional
         /// radiation data. Every failure is reported through SendMessage, and this method never
         /// rethrows.
         /// </summary>
-        private void SharedTree2Display_Background(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void SharedTreeDisplay_Background(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
 
             // The handler removes itself from DoWork as soon as it starts, so the next
             // RunWorkerAsync will not run it again unless the caller subscribes it again before
             // each run.
-            backgroundworker2.DoWork -= new System.ComponentModel.DoWorkEventHandler(SharedTree2Display_Background);
+            backgroundworker2.DoWork -= new System.ComponentModel.DoWorkEventHandler(SharedTreeDisplay_Background);
 
 
             // These are declared once and reused by whichever branch runs. Only one branch runs
