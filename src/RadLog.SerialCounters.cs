@@ -14,6 +14,9 @@ namespace RadLogProfessional
 
     public partial class RadLog : System.Windows.Forms.Form
     {
+		private delegate void ExtinguishLEDCallback();
+		private delegate void LightLEDCallback();
+		private delegate void SetTextLastReadingCallback(float cpm);
         // Start logging: opens the counter (serial port for kit types 0-3, sound input for 4), the GPS,
         // the beacon, and starts the submission, counting and log timers.
         // Also called with null arguments (autostart, HC05 reconnect), so a second call does nothing.
@@ -239,8 +242,7 @@ namespace RadLogProfessional
         {
             if (InvokeRequired)
             {
-                SetTextLastReadingCallback ddd = new SetTextLastReadingCallback(SetTextLastReading);
-                this.BeginInvoke(ddd, new object[] { cpm });
+                this.BeginInvoke(new SetTextLastReadingCallback(SetTextLastReading), new object[] { cpm });
             }
             else
             {
