@@ -133,16 +133,16 @@ namespace RadLogProfessional
         {
             // The button's back colour serves as the swatch and as the dialog's starting colour.
             // After OK it is updated to stay in step with the saved setting.
-            colorDialog1.Color = (Color)button23.BackColor;
+            colorDialog1.Color = button23.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button23.BackColor = colorDialog1.Color;
                 // All three unit series share one colour, so switching the graph unit keeps the
                 // same look. A new unit series would need adding here as well.
-                chart1.Series["CPM"].Color = (Color)colorDialog1.Color;
-                chart1.Series["µSv/hr"].Color = (Color)colorDialog1.Color;
-                chart1.Series["mR/hr"].Color = (Color)colorDialog1.Color;
+                chart1.Series["CPM"].Color = colorDialog1.Color;
+                chart1.Series["µSv/hr"].Color = colorDialog1.Color;
+                chart1.Series["mR/hr"].Color = colorDialog1.Color;
                 Settings.Default["cpmcolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -151,15 +151,15 @@ namespace RadLogProfessional
 
         private void button24_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button24.BackColor;
+            colorDialog1.Color = button24.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button24.BackColor = colorDialog1.Color;
                 // The average series for every unit share one colour, as the raw series do.
-                chart1.Series["CPM average"].Color = (Color)colorDialog1.Color;
-                chart1.Series["µSv/hr average"].Color = (Color)colorDialog1.Color;
-                chart1.Series["mR/hr average"].Color = (Color)colorDialog1.Color;
+                chart1.Series["CPM average"].Color = colorDialog1.Color;
+                chart1.Series["µSv/hr average"].Color = colorDialog1.Color;
+                chart1.Series["mR/hr average"].Color = colorDialog1.Color;
                 Settings.Default["cpmavcolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -168,7 +168,7 @@ namespace RadLogProfessional
 
         private void button25_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button25.BackColor;
+            colorDialog1.Color = button25.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
@@ -176,8 +176,8 @@ namespace RadLogProfessional
                 // Strip line indexes are fixed by setting: 0 is the mean line, 1 the max line and
                 // 2 the min line. Reordering the strip lines on the chart would send these colours
                 // to the wrong line.
-                chart1.ChartAreas[0].AxisY.StripLines[0].ForeColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].AxisY.StripLines[0].BackColor = (Color)colorDialog1.Color;
+                chart1.ChartAreas[0].AxisY.StripLines[0].ForeColor = colorDialog1.Color;
+                chart1.ChartAreas[0].AxisY.StripLines[0].BackColor = colorDialog1.Color;
                 Settings.Default["meancolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -186,14 +186,14 @@ namespace RadLogProfessional
 
         private void button26_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button26.BackColor;
+            colorDialog1.Color = button26.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button26.BackColor = colorDialog1.Color;
                 // Index 2 is the min strip line, matching "mincolour".
-                chart1.ChartAreas[0].AxisY.StripLines[2].ForeColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].AxisY.StripLines[2].BackColor = (Color)colorDialog1.Color;
+                chart1.ChartAreas[0].AxisY.StripLines[2].ForeColor = colorDialog1.Color;
+                chart1.ChartAreas[0].AxisY.StripLines[2].BackColor = colorDialog1.Color;
                 Settings.Default["mincolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -202,14 +202,14 @@ namespace RadLogProfessional
 
         private void button27_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button27.BackColor;
+            colorDialog1.Color = button27.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button27.BackColor = colorDialog1.Color;
                 // Index 1 is the max strip line, matching "maxcolour".
-                chart1.ChartAreas[0].AxisY.StripLines[1].ForeColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].AxisY.StripLines[1].BackColor = (Color)colorDialog1.Color;
+                chart1.ChartAreas[0].AxisY.StripLines[1].ForeColor = colorDialog1.Color;
+                chart1.ChartAreas[0].AxisY.StripLines[1].BackColor = colorDialog1.Color;
                 Settings.Default["maxcolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -218,14 +218,14 @@ namespace RadLogProfessional
 
         private void button30_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button30.BackColor;
+            colorDialog1.Color = button30.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button30.BackColor = colorDialog1.Color;
                 // Axes[0] and Axes[1] are the X and Y axes. Both grids get the same colour.
-                chart1.ChartAreas[0].Axes[0].MajorGrid.LineColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[1].MajorGrid.LineColor = (Color)colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[0].MajorGrid.LineColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[1].MajorGrid.LineColor = colorDialog1.Color;
                 Settings.Default["gridlinecolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -234,12 +234,12 @@ namespace RadLogProfessional
 
         private void button28_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button28.BackColor;
+            colorDialog1.Color = button28.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button28.BackColor = colorDialog1.Color;
-                chart1.Titles[1].ForeColor = (Color)colorDialog1.Color;
+                chart1.Titles[1].ForeColor = colorDialog1.Color;
                 Settings.Default["subtitlecolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -248,12 +248,12 @@ namespace RadLogProfessional
 
         private void button29_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button29.BackColor;
+            colorDialog1.Color = button29.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button29.BackColor = colorDialog1.Color;
-                chart1.Titles[0].ForeColor = (Color)colorDialog1.Color;
+                chart1.Titles[0].ForeColor = colorDialog1.Color;
                 Settings.Default["titlecolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
@@ -261,7 +261,7 @@ namespace RadLogProfessional
         }
         private void button32_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button32.BackColor;
+            colorDialog1.Color = button32.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
@@ -269,17 +269,17 @@ namespace RadLogProfessional
                 // This one setting covers every foreground element set below: axis lines, ticks,
                 // labels, titles, the border and the legend.
                 Settings.Default["foregroundcolour"] = colorDialog1.Color;
-                chart1.ForeColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].BorderColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[0].TitleForeColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[1].TitleForeColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[0].LineColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[1].LineColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[0].MajorTickMark.LineColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[1].MajorTickMark.LineColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[0].LabelStyle.ForeColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].Axes[1].LabelStyle.ForeColor = (Color)colorDialog1.Color;
-                chart1.Legends[0].ForeColor = (Color)colorDialog1.Color;
+                chart1.ForeColor = colorDialog1.Color;
+                chart1.ChartAreas[0].BorderColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[0].TitleForeColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[1].TitleForeColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[0].LineColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[1].LineColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[0].MajorTickMark.LineColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[1].MajorTickMark.LineColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[0].LabelStyle.ForeColor = colorDialog1.Color;
+                chart1.ChartAreas[0].Axes[1].LabelStyle.ForeColor = colorDialog1.Color;
+                chart1.Legends[0].ForeColor = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();
             }
@@ -287,16 +287,16 @@ namespace RadLogProfessional
 
         private void button31_Click(object sender, System.EventArgs e)
         {
-            colorDialog1.Color = (Color)button31.BackColor;
+            colorDialog1.Color = button31.BackColor;
             DialogResult result = colorDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
                 button31.BackColor = colorDialog1.Color;
                 // The chart, its area and its legend share one background, so none shows as a
                 // differently coloured box.
-                chart1.BackColor = (Color)colorDialog1.Color;
-                chart1.ChartAreas[0].BackColor = (Color)colorDialog1.Color;
-                chart1.Legends[0].BackColor = (Color)colorDialog1.Color;
+                chart1.BackColor = colorDialog1.Color;
+                chart1.ChartAreas[0].BackColor = colorDialog1.Color;
+                chart1.Legends[0].BackColor = colorDialog1.Color;
                 Settings.Default["backgroundcolour"] = colorDialog1.Color;
                 Settings.Default.Save();
                 Redraw_Graph();

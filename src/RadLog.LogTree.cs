@@ -138,7 +138,7 @@ namespace RadLogProfessional
                     if (treeView1.SelectedNode.Text == "Current graph")
                     {
                         // Delete the data file so it isnt loaded next time
-                        System.IO.File.Delete((String)(path + "\\Current graph\\graphdata.xml"));
+                        System.IO.File.Delete(path + "\\Current graph\\graphdata.xml");
 
                         // Clear the graph
                         splitContainer1.Panel2.Controls.Clear();
@@ -154,21 +154,21 @@ namespace RadLogProfessional
                         // folder is "RadLog 20140305 070809".
                         String file = dt.Year.ToString("0000") + dt.Month.ToString("00") + dt.Day.ToString("00") + " " + dt.Hour.ToString("00") + dt.Minute.ToString("00") + dt.Second.ToString("00");
 
-                        if (System.IO.File.Exists((String)(path + "\\RadLog " + file + "\\graphdata.xml")))
+                        if (System.IO.File.Exists(path + "\\RadLog " + file + "\\graphdata.xml"))
                         {
-                            System.IO.File.Delete((String)(path + "\\RadLog " + file + "\\graphdata.xml"));
+                            System.IO.File.Delete(path + "\\RadLog " + file + "\\graphdata.xml");
                         }
-                        if (System.IO.File.Exists((String)(path + "\\RadLog " + file + "\\distributionplotdata.xml")))
+                        if (System.IO.File.Exists(path + "\\RadLog " + file + "\\distributionplotdata.xml"))
                         {
-                            System.IO.File.Delete((String)(path + "\\RadLog " + file + "\\distributionplotdata.xml"));
+                            System.IO.File.Delete(path + "\\RadLog " + file + "\\distributionplotdata.xml");
                         }
-                        if (System.IO.File.Exists((String)(path + "\\RadLog " + file + "\\trendreport.txt")))
+                        if (System.IO.File.Exists(path + "\\RadLog " + file + "\\trendreport.txt"))
                         {
-                            System.IO.File.Delete((String)(path + "\\RadLog " + file + "\\trendreport.txt"));
+                            System.IO.File.Delete(path + "\\RadLog " + file + "\\trendreport.txt");
                         }
-                        if (System.IO.File.Exists((String)(path + "\\RadLog " + file + "\\notes.txt")))
+                        if (System.IO.File.Exists(path + "\\RadLog " + file + "\\notes.txt"))
                         {
-                            System.IO.File.Delete((String)(path + "\\RadLog " + file + "\\notes.txt"));
+                            System.IO.File.Delete(path + "\\RadLog " + file + "\\notes.txt");
                         }
 
                         // Without the recursive flag, Directory.Delete only removes an empty

@@ -48,12 +48,12 @@ namespace RadLogProfessional
             {
                 // Scales the counts from one timer period up to a minute. With a 10 s interval the
                 // factor is 60000 / 10000 = 6, so 25 counts give 150 CPM.
-                float cpm = (float)((float)gqaudio_count * ((float)60000 / (float)timerSerialAudio.Interval));
+                float cpm = gqaudio_count * (60000f / timerSerialAudio.Interval);
                 cpm.ToString("0.#");
                 SetTextLastReading((int)cpm);
                 // The running total and sample count are kept together so an average can be formed
                 // from them. Resetting gqaudio_count makes each tick cover only its own period.
-                cpmtotal += (float)cpm;
+                cpmtotal += cpm;
                 cpm_acnt++;
                 gqaudio_count = 0;
             }

@@ -208,11 +208,6 @@ namespace RadLogProfessional
             DateTime finaldatetime = DateTime.FromOADate(chart1.Series["CPM"].Points[chart1.Series["CPM"].Points.Count - 1].XValue);
             double finalcpm = chart1.Series["CPM"].Points[chart1.Series["CPM"].Points.Count - 1].YValues[0];
 
-            // this just duplicates chart1.DataManipulator.Statistics.TimeSpan
-            DateTime firstdatetime = (DateTime.FromOADate(chart1.Series["CPM"].Points[0].XValue));
-
-            TimeSpan tsspan = finaldatetime.Subtract(firstdatetime);
-
             //make all visible or invisible according to user choice
             switch (comboBox1.SelectedItem.ToString())
             {
@@ -466,8 +461,7 @@ namespace RadLogProfessional
             //Check if InvokeRequired information is correct or not 
             if (label8.InvokeRequired)
             {
-                SetTextLastSubmissionCallback ddd = new SetTextLastSubmissionCallback(SetTextLastSubmission);
-                this.Invoke(ddd, new object[] { cpm });
+                this.Invoke(new SetTextLastSubmissionCallback(SetTextLastSubmission), new object[] { cpm });
             }
             else
             {
@@ -498,18 +492,18 @@ namespace RadLogProfessional
             // reset alert-level to green
             bar.Minimum = 0;
             bar.Maximum = (int)(warn_cpm * 1.1f);
-            bar.ForeColor = (Color)Color.Green;
+            bar.ForeColor = Color.Green;
 
 
             int numberint = (int)number;
             if (numberint > danger_cpm & numberint < warn_cpm)
             {
-                bar.ForeColor = (Color)Color.Yellow;
+                bar.ForeColor = Color.Yellow;
             }
 
             if (numberint > warn_cpm)
             {
-                bar.ForeColor = (Color)Color.Red;
+                bar.ForeColor = Color.Red;
             }
 
             if (numberint <= bar.Maximum)
