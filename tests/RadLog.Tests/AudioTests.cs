@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using NAudio.Wave;
 using Xunit;
 
 namespace RadLog.Tests
@@ -301,6 +302,43 @@ namespace RadLog.Tests
                 // of one tone, then one of the other.
                 Assert.Equal(new[] { 1, 7 }, runs.Skip(1).Take(runs.Count - 2).Distinct().OrderBy(n => n));
             });
+        }
+
+        [Fact]
+        public void CoincidenceWindowIsInMilliseconds()
+        {
+            var form = Ui.Start();
+            try
+            {
+                // Coincidence mode, detect level 0.5, window 1 ms; the rest as Start sets them.
+                Ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(form, "checkBox26").Checked = true;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown19").Value = 0.5m;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown24").Value = 1m;
+                });
+                int frames = (int)(Ui.Get<float>(form, "samplerate") * Ui.Get<float>(form, "buffertime"));
+                Ui.Set(form, "amplitudebuffer", new float[frames]);
+                Ui.Set(form, "amplitudebuffer2", new float[frames]);
+                Ui.Set(form, "numUDpulsewidth", Ui.Run(() => Ui.Get<NumericUpDown>(form, "numericUpDown20").Value));
+                Ui.Set(form, "numUDdeadtime", Ui.Run(() => Ui.Get<NumericUpDown>(form, "numericUpDown21").Value));
+
+                // 2.5 ms pulses at 8000 Hz: channel 1 at samples 100 and 800, channel 2 two samples
+                // (0.25 ms) after the first and 40 samples (5 ms) after the second.
+                byte[] buffer = new byte[frames * 4];
+                foreach (var pulse in new[] { new[] { 0, 100 }, new[] { 0, 800 }, new[] { 2, 102 }, new[] { 2, 840 } })
+                    for (int i = pulse[1]; i < pulse[1] + 20; i++)
+                        BitConverter.GetBytes((short)30000).CopyTo(buffer, i * 4 + pulse[0]);
+                string log = Path.Combine(Ui.LogPath, "coincidences.txt");
+                int before = File.ReadAllLines(log).Length;
+                Ui.Call(form, "WaveIn_SendCaptureSamples", null, new WaveInEventArgs(buffer, buffer.Length));
+
+                Assert.Equal(1, Ui.Get<int>(form, "coincidences"));
+                var lines = File.ReadAllLines(log).Skip(before).ToArray();
+                Assert.Single(lines);
+                Assert.Matches(@" within 1ms, actual difference 0\.2[45]\d*ms$", lines[0]);
+            }
+            finally { Ui.Close(form); }
         }
     }
 }

@@ -227,5 +227,41 @@ namespace RadLog.Tests
             }
             finally { Ui.Close(form); }
         }
+
+        [Fact]
+        public void DatapointViewFollowsTheLogUnitBox()
+        {
+            var form = Ui.Start();
+            try
+            {
+                var datapoint = LogDatapoint(form);
+                var graph = (Chart)Open(form, Ui.Run(() => datapoint.Nodes[0]), "µSv/hr");
+                Ui.Run(() =>
+                {
+                    Assert.True(graph.Series["µSv/hr"].Enabled);
+                    Assert.False(graph.Series["CPM"].Enabled);
+                    Assert.Equal("microSieverts per hour (µSv/hr)", graph.ChartAreas[0].AxisY.Title);
+                    Assert.Equal("Mean 0.114", graph.ChartAreas[0].AxisY.StripLines[0].Text);
+                });
+            }
+            finally { Ui.Close(form); }
+        }
+
+        [Fact]
+        public void DistributionAndCoincidenceViewsCarryTheirOwnMenus()
+        {
+            var form = Ui.Start();
+            try
+            {
+                var datapoint = LogDatapoint(form);
+                // Without a saved distribution plot the view builds one from the datapoint's graph.
+                File.Delete(Path.Combine(Ui.LogPath, "RadLog " + Ui.Get<DateTime>(form, "lognow").ToString("yyyyMMdd HHmmss"), "distributionplotdata.xml"));
+                var distribution = (Chart)Open(form, Ui.Run(() => datapoint.Nodes[2]));
+                Assert.Same(Ui.Get<ContextMenuStrip>(form, "contextMenuStrip7"), Ui.Run(() => distribution.ContextMenuStrip));
+                var coincidences = Open(form, Node(form, "Coincidences"));
+                Assert.Same(Ui.Get<ContextMenuStrip>(form, "contextMenuStrip15"), Ui.Run(() => coincidences.ContextMenuStrip));
+            }
+            finally { Ui.Close(form); }
+        }
     }
 }
