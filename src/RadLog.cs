@@ -314,7 +314,7 @@ namespace RadLogProfessional
 						// Edge times are seconds from the start of this buffer. The envelope,
 						// width counters, dead tickers and high/low state carry over between
 						// callbacks, so a pulse may span two buffers.
-						lastrisingedge=(pos*timeperbit);
+						lastrisingedge = pos*timeperbit;
 						risingedge.Add(lastrisingedge);
 					}
 
@@ -327,7 +327,7 @@ namespace RadLogProfessional
 					{
 						count++;
 						onecaptured = true;
-						lastminwidthedge = (pos*timeperbit);
+						lastminwidthedge = pos*timeperbit;
 						minwidthedge.Add(lastminwidthedge);
 					}
 					last = true; //high
@@ -335,7 +335,7 @@ namespace RadLogProfessional
 				{
 					if(last)
 					{
-						lastfallingedge=(pos*timeperbit);
+						lastfallingedge = pos*timeperbit;
 						fallingedge.Add(lastfallingedge);
 						// Dead time starts at the falling edge. The ticker is then decremented on
 						// every low sample, including this one, and only its step to zero records
@@ -348,7 +348,7 @@ namespace RadLogProfessional
 				}
 				if(deadticker==0)
 				{
-					lastdeadtimeedge=(pos*timeperbit);
+					lastdeadtimeedge = pos*timeperbit;
 					deadtimeedge.Add(lastdeadtimeedge);
 				}
 				
@@ -360,7 +360,7 @@ namespace RadLogProfessional
 					
 						if(detectwidthcounter2==0)
 						{
-							lastrisingedge2=(pos*timeperbit);
+							lastrisingedge2 = pos*timeperbit;
 							risingedge2.Add(lastrisingedge2);
 						}
 
@@ -371,7 +371,7 @@ namespace RadLogProfessional
 							count2++;
 
 							onecaptured2 = true;
-							lastminwidthedge2 = (pos*timeperbit);
+							lastminwidthedge2 = pos*timeperbit;
 							minwidthedge2.Add(lastminwidthedge2);
 						}
 						last2 = true; //high
@@ -379,7 +379,7 @@ namespace RadLogProfessional
 					{
 						if(last2)
 						{
-							lastfallingedge2=(pos*timeperbit);
+							lastfallingedge2 = pos*timeperbit;
 							deadticker2 = deadbits;
 							fallingedge2.Add(lastfallingedge2);
 						}
@@ -389,7 +389,7 @@ namespace RadLogProfessional
 					}
 					if(deadticker2==0)
 					{
-						lastdeadtimeedge2=(pos*timeperbit);
+						lastdeadtimeedge2 = pos*timeperbit;
 						deadtimeedge2.Add(lastdeadtimeedge2);
 					}
 				}
