@@ -558,7 +558,6 @@ namespace RadLogProfessional
                     client.Connect();
                     client.UploadFile(localFile, savefilename);
                     client.Disconnect();
-                    localFile.Close();
                 }
                 return true;
             }
@@ -577,7 +576,6 @@ namespace RadLogProfessional
                 using (Stream localFile = File.OpenRead(filepathtoupload))
                 {
                     sftp_client.UploadFile(localFile, savefilename);
-                    localFile.Close();
                 }
                 return true;
             }
@@ -615,14 +613,13 @@ namespace RadLogProfessional
         {
             try
             {
-                Stream localFile = File.OpenRead(filepathtoupload);
+                using (Stream localFile = File.OpenRead(filepathtoupload))
                 using (SftpClient client = new SftpClient(ftpAddress, SFTP_port, username, password))
                 {
                     client.Connect();
                     client.UploadFile(localFile, savefilename);
                     client.Disconnect();
                 }
-                localFile.Close();
                 return true;
             }
             catch (Exception ex)
