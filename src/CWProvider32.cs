@@ -219,8 +219,13 @@ namespace RadLogProfessional
                 if (this.pttrig)
                     this.key_rig();
             }
-            if (this.disable)
+            // The message's last element still plays out before the silence and the unkeying.
+            if (this.disable && this.time > this.timeon + this.length)
+            {
+                if (this.pttrig)
+                    this.unkey_rig();
                 return 0.0;
+            }
             // One dit lasts 1.2/wpm seconds, for example 0.1 s at 12 wpm. The timer below rises
             // once per dit.
             double dit = 1.2 / speed_wpm;
@@ -259,8 +264,9 @@ namespace RadLogProfessional
                     {
                         // A change to TXString takes effect only here, between whole messages.
                         this.Buffered_TXString = this.TXString;
-                        // With SendEvery at 0 the message repeats at once. Otherwise output is
-                        // silent and the rig is unkeyed until the next event.
+                        // With SendEvery at 0 the message repeats at once. Otherwise, once this
+                        // last element has played, output is silent and the rig is unkeyed until
+                        // the next event.
                         if (this.SendEvery == 0.0)
                         {
                             this.cw_position = 0;
@@ -269,8 +275,6 @@ namespace RadLogProfessional
                         {
                             this.cw_position = 0;
                             this.disable = true;
-                            if (this.pttrig)
-                                this.unkey_rig();
                         }
                     }
                 }

@@ -166,6 +166,42 @@ namespace RadLog.Tests
         }
 
         [Fact]
+        public void BeaconWithSendEverySendsItsLastElementBeforeThePause()
+        {
+            WithBeaconOutput("whole", (form, output) =>
+            {
+                Ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(form, "checkBox28").Checked = true;
+                    Ui.Get<NumericUpDown>(form, "numericUpDown25").Value = 60;           // wpm: a dit is 20 ms
+                    Ui.Get<NumericUpDown>(form, "numericUpDown26").Value = 1;            // send every minute
+                    Ui.Get<TextBox>(form, "textBox20").Text = "K1AB";
+                    Ui.Get<TextBox>(form, "textBox23").Text = "<CALL>";
+                });
+                Ui.Click(form, "button1_Click");
+                var provider = Ui.Get<RadLogProfessional.CWProvider32>(form, "cw_provider");
+                Assert.True(Ui.WaitFor(() => provider.disable, 10));                     // the first message is a space
+                provider.time = 61;
+                Assert.True(Ui.WaitFor(() => provider.time > 61.5 && provider.disable, 10));
+                Thread.Sleep(500);
+                Ui.Click(form, "button2_Click");
+                int rate;
+                float[] a = ReadOutput(output, out rate);
+                // Tones of 1 dit are dots, of 3 dits dashes; a silence over 2 dits ends a character.
+                string marks = "";
+                int dit = rate / 50, run = 0, quiet = 0;
+                foreach (float x in a.Concat(new float[3 * dit]))
+                {
+                    if (x != 0) { if (quiet > 2 * dit && marks != "") marks += " "; quiet = 0; run++; continue; }
+                    if (run > 0) marks += run > 2 * dit ? "-" : ".";
+                    run = 0; quiet++;
+                }
+                var letters = new System.Collections.Generic.Dictionary<string, string> { { "-.-", "K" }, { ".----", "1" }, { ".-", "A" }, { "-...", "B" }, { "-..", "D" } };
+                Assert.Equal("K1AB", string.Concat(marks.Split(' ').Select(c => letters.ContainsKey(c) ? letters[c] : "?")));
+            });
+        }
+
+        [Fact]
         public void LockedQrssBeaconWaitsForTheNextTenMinutesUtc()
         {
             WithBeaconOutput("locked", (form, output) =>
