@@ -137,8 +137,9 @@ namespace RadLogProfessional
         }
 
         // Mono never raises DataReceived: each open port is read on a thread of its own until it is
-        // closed; the finite timeout lets the thread see the Close. Read and Close hold the port's
-        // lock: a Read on a just closed port would read whatever file reopened its descriptor.
+        // closed. Read and Close hold the port's lock: a Read on a just closed port would read
+        // whatever file reopened its descriptor. The thread waits for bytes outside the lock, so
+        // Close waits at most for one Read of bytes already there; on a closed port BytesToRead throws.
         private void StartReader(SerialPort port, Action<byte[], int> received)
         {
             port.ReadTimeout = 200;
@@ -150,6 +151,11 @@ namespace RadLogProfessional
                     try
                     {
                         int n;
+                        if (port.BytesToRead == 0)
+                        {
+                            Thread.Sleep(50);
+                            continue;
+                        }
                         lock (port)
                         {
                             if (!port.IsOpen) return;
